@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using CLaunch2.Item;
-using CLaunch2.Shell;
 
-using Utility.Data.RelationMulti;
 
 namespace CLaunch2
 {
@@ -630,7 +628,7 @@ namespace CLaunch2
             }
         }
         // 透明度を変える
-        public void SetOpacityWnd(bool opacityWnd, double targetVal)
+        public void SetOpacityWnd(bool opacityWnd, double targetVal = 1)
         {
             if (opacityWnd)
             {

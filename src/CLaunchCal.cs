@@ -1160,7 +1160,7 @@ namespace CLaunch2 {
             // アイコンの有無、折返し指定
             _RMenu.RecalcItem(null, pt, false);
 
-            _RMenu.ShowMenu(this, pt);
+            _RMenu.ShowMenu(this, pt, Rectangle.Empty);
         }
 
         /// <summary>

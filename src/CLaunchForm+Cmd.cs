@@ -486,8 +486,7 @@ namespace CLaunch2
             List<CmdItem> lst = new List<CmdItem>();
             foreach (BaseItem li in itemlist)
             {
-                if (li.Type == LauncherItem._FILE || li.Type == LauncherItem._FOLDER ||
-                    li.Type == LauncherItem._PROGRAM || li.Type == LauncherItem._SHELL)
+                if (li.Type >= 1 && li.Type <= 4)
                 {
                     //ファイル、フォルダ、プログラム、shell
                     if (li.Name != null && li.Name.Length > 0 && li.Path != null && li.Path.Length > 0 &&

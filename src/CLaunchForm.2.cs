@@ -6,12 +6,12 @@ using System.IO;
 using System.Windows.Forms;
 using System.Linq;
 
-using CLaunch2.Net;
 
 namespace CLaunch2
 {
     public partial class CLaunchForm : BaseForm
     {
+        private enum ShowWindowFlags { SW_HIDE = 0, SW_SHOW = 5 }
         public void Draw(Graphics g, Rectangle clipRect, List<Item.BaseItem> itmList)
         {
             if (CEnv.SkinMode == 1)
@@ -195,7 +195,7 @@ namespace CLaunch2
             // null or empty list yields an empty result.
             foreach (CLaunch2.Item.BaseItem i in itmlist)
             {
-                if (i.HkKey != Keys.None)
+                if (i.HkKey != 0)
                 {
                     hklist.Add(i);
                 }

@@ -343,7 +343,7 @@ namespace CLaunch2
             // other value selects the fixed-text menu.
             if (opttype != -1)
             {
-                CMenu.IsMenuType = (opttype == 0 ? CLaunchMenu.MenuType.Clip : CLaunchMenu.MenuType.Spp);
+                CMenu.IsMenuType = (opttype == 0 ? CLaunchMenu.MenuType.Clip : CLaunchMenu.MenuType.ClipFix);
             }
             CMenu.Init();
             CMenu.ItemList.Add(new ClipItem(this, 951,

@@ -299,16 +299,16 @@ namespace CLaunch2
 							}
 						}
 						break;
-					case (int)CLaunchMenu.MenuType.Files: {
+					case (int)CLaunchMenu.MenuType.Folder: {
 							BaseItem fitm = new FileItem(this, 2, itm.Name, itm.Path, "");
 							fitm.FileList = fitm.DirFolder(fitm.Path, 2);
 							menu = OpenLMenu(new Point(x, y), Rectangle.Empty, fitm.FileList, fitm, CLaunchMenu.MenuType.Normal);
 						}
 						break;
-					case (int)CLaunchMenu.MenuType.ClipGrp:
-					case (int)CLaunchMenu.MenuType.ClipHist:
+					case (int)CLaunchMenu.MenuType.Clip:
+					case (int)CLaunchMenu.MenuType.ClipFix:
 						if (CEnv.UseClipChk) {
-							OpenClipMenu(new Point(x, y), Rectangle.Empty, false, (menutype == (int)CLaunchMenu.MenuType.ClipGrp) ? 0 : 1, 1);
+							OpenClipMenu(new Point(x, y), Rectangle.Empty, false, (menutype == (int)CLaunchMenu.MenuType.Clip) ? 0 : 1, 1);
 							menu = CMenu;
 						}
 						break;
@@ -388,7 +388,6 @@ namespace CLaunch2
 			if (itm.IsSubMenu) return false;
 			if (itm.IsSepBreak) return false;
 			if (itm is FuncItem) return false;
-			if (itm.Type == (int)BaseItem.CmdType.Clip) return false;
 
 			for (int i = HistList.Count - 1; i >= 0; i--) {
 				if (itm.Name == HistList[i].Name && itm.Path == HistList[i].Path) {

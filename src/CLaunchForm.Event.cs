@@ -446,7 +446,7 @@ namespace CLaunch2
                 if (PtIsHotspot(h, Cursor.Position, 20))
                 {
                     nint parenth = Util.GetAncestor(h, 2);
-                    _ = TaskTrayIn(parenth != IntPtr.Zero ? parenth : h);
+                    TaskTrayIn(parenth != IntPtr.Zero ? parenth : h);
                     return;
                 }
             }

@@ -237,7 +237,7 @@ namespace CLaunch2
                 // Disabling closes any open task menu and returns every window hosted in the tray;
                 // the returned value is discarded.
                 CloseHoldMenu(CLaunchMenu.MenuType.Task);
-                _ = TaskTrayOutAll();
+                TaskTrayOutAll();
             }
             if (remakebtn)
             {
@@ -250,7 +250,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">メモ帳を使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnMemo(bool enable, bool remakebtn)
+        public void OnMemo(bool enable, bool remakebtn = false)
         {
             if (enable)
             {
@@ -645,7 +645,7 @@ namespace CLaunch2
             CEnv.EnvPageName = d.EnvPageName;
 
             // 設定書き出し
-            _ = WriteCEnv(true, true, CEnv.AutoBackup);
+            WriteCEnv(true, true, CEnv.AutoBackup);
 
             // 影の設定反映には再起動が必要なため終了
             if (preshadow != CEnv.MenuShadow)
@@ -676,7 +676,7 @@ namespace CLaunch2
 
             if (prenoscrcap != CEnv.NoScrCap)
             {
-                _ = SetNoScrCap(CEnv.NoScrCap);
+                SetNoScrCap(CEnv.NoScrCap);
                 MemoAllNoScrCap(CEnv.NoScrCap);
                 _Calendar?.SetNoScrCap(CEnv.NoScrCap);
             }

@@ -315,7 +315,7 @@ namespace CLaunch2
                         // of 10 ms. That floor keeps the interval positive even when the system
                         // value is 0.
                         TmMOpen.Interval = Math.Max(10
-                                                        , System.Windows.SystemParameters.
+                                                        , SystemInformation.
                                                             MenuShowDelay);
                     }
                     // The Tag records which item the countdown belongs to. The Tick handler opens

@@ -11,10 +11,8 @@ using System.Runtime.Serialization.Json;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web.Security;
 using System.Windows.Forms;
 using CLaunch2;
-using murrayju.ProcessExtensions;
 
 
 using Point = System.Drawing.Point;
@@ -582,7 +580,7 @@ namespace CLaunch2
         /// Closes the child cascade depth-first, and optionally this menu too. Closing RMenu or
         /// RRMenu with mmclose set also collapses the other main menus' cascades.
         /// </summary>
-        public void CloseChildAll(bool closeme, bool mmclose = true)
+        public void CloseChildAll(bool closeme = false, bool mmclose = true)
         {
             if (ChildMenu != null)
             {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CLaunch2.Item;
-using CLaunch2.Item.DrawItem;
+using static CLaunch2.Item.DrawItem;
 
 namespace CLaunch2
 {

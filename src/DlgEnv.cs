@@ -4,8 +4,6 @@ using System.Windows.Forms;
 
 using CLaunch2.Lib;
 
-using LormeNix.ExtUI;
-using LormeNix.ExtUI.Dialog;
 
 namespace CLaunch2
 {

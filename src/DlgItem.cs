@@ -619,7 +619,7 @@ namespace CLaunch2
 			//リンク先を取得する
 			string path = Util.GetLinktargetPath(TbxPath.Text);
 			if (path == null) {
-				MsgBox.Show(this, "リンク先を取得できませんでした。", "リンク先取得", MsgBox.IconStat.Information);
+				MsgBox.Show(this, "リンク先を取得できませんでした。", "リンク先取得");
 				return;
 			}
 			TbxPath.Text = path;

@@ -214,7 +214,7 @@ namespace CLaunch2
     /// <param name="e">イベント</param>
     void BtnClsLog_Click(object sender, EventArgs e)
     {
-      if(MsgBox.ShowDialog(this, "ログファイルを削除します。\r\nよろしいですか？", "ログファイル削除確認", MsgBox.IconStat.Question, MsgBox.ButtonStat.YesNo, 0) ==  DialogResult.Yes)
+      if(MsgBox.ShowDialog(this, "ログファイルを削除します。\r\nよろしいですか？", "ログファイル削除確認", MsgBox.IconStat.Question, 0) ==  DialogResult.Yes)
       {
         string path = Path.Combine(CLaunchEnv.LogPath, CLaunchEnv.LogFilenm);
         if(File.Exists(path))

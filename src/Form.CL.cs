@@ -681,7 +681,7 @@ namespace CLaunch2
             TaskTrayOutAll();
             OnKMHook( false );
             OnHotkey( false );
-            OnNaviMouse( false );
+            OnNaviMouse( false, false, false );
             OnClipChk( false );
             OnMemo( false, false );
             OnColPic( false, false );

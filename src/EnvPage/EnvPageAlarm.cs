@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CLaunch2.Item.AlarmItem;
+using static CLaunch2.Item.AlarmItem;
 
 namespace CLaunch2.EnvPage {
     /// <summary>ランチャー設定ページ アラームページ</summary>

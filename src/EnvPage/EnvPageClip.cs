@@ -7,8 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using CLaunch2;
-using CLaunch2.Env;
-using CLaunch2.Key;
+using EClipType = CLaunch2.Item.ClipItem.Types;
 using CLaunch2.Item;
 
 namespace CLaunch2.EnvPage

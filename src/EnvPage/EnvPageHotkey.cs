@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using CLaunch2.Common;
 using CLaunch2.Item;
 
 namespace CLaunch2.EnvPage {

@@ -452,8 +452,7 @@ namespace CLaunch2.EnvPage
 							this.ParentForm,
 							"これはグループアイテムです。\r\n下位のアイテムも一緒に削除されますがよろしいですか？",
 							"グループアイテム削除確認",
-							MsgBox.IconStat.Question,
-							MsgBox.Buttons.YesNo
+							MsgBox.IconStat.Question
 						)
 						!= DialogResult.Yes )
 					{	// 削除しない
@@ -1817,4 +1816,6 @@ namespace CLaunch2.EnvPage
 		private System.Windows.Forms.ColumnHeader ColDtm;
 		#endregion 定義
 	} // public class EnvPageItem
+
+	static class MyConst { public static class BitemType { public const int ItemPage = 1, ItemFoldar = 2, ItemSep = 10, ItemBrk = 14, ItemGrp = 50, ItemGrpFoldar = 51; } }
 } // namespace CLaunch2.EnvPage

@@ -48,7 +48,7 @@ namespace CLaunch2.EnvPage
 		private void BtnSysW10Menu_Click(object sender, EventArgs e)
 		{
 			// メッセージ ボックスを表示
-			if( MsgBox.ShowDialog(ParentForm ,"Win11の右クリックメニューを、Win10以前の仕様に変更します。\r\nよろしいですか？" ,"Win11右クリックメニュー",MsgBox.IconStat.Question ,MsgBox.ButtonStat.YesNo) != DialogResult.Yes ) return;
+			if( MsgBox.ShowDialog(ParentForm ,"Win11の右クリックメニューを、Win10以前の仕様に変更します。\r\nよろしいですか？" ,"Win11右クリックメニュー",MsgBox.IconStat.Question) != DialogResult.Yes ) return;
 
 			// Writing an empty default value under this InprocServer32 key for the current user
 			// makes Explorer show the classic menu; /f overwrites without prompting, /ve targets
@@ -56,7 +56,7 @@ namespace CLaunch2.EnvPage
 			if(	Util.ProcessStart( "reg.exe" ,@"add ""HKCU\Software\Classes\CLSID\{86ca1aa0-34aa-4e8b-a509-50c905bae2a2}\InprocServer32"" /f /ve" ,true) )
 			{
 				// メッセージ ボックスを表示
-				if( MsgBox.ShowDialog(ParentForm ,"直ちに設定を反映させるためには、エクスプローラー再起動が必要です。\r\nエクスプローラーを再起動してもよろしいですか？" ,"エクスプローラー再起動",MsgBox.IconStat.Question ,MsgBox.ButtonStat.YesNo) != DialogResult.Yes )	return;
+				if( MsgBox.ShowDialog(ParentForm ,"直ちに設定を反映させるためには、エクスプローラー再起動が必要です。\r\nエクスプローラーを再起動してもよろしいですか？" ,"エクスプローラー再起動",MsgBox.IconStat.Question) != DialogResult.Yes )	return;
 
 				// エクスプローラ再起動
 				Util.RestartExplorer();
@@ -67,14 +67,14 @@ namespace CLaunch2.EnvPage
 		private void BtnSysW11Menu_Click(object sender, EventArgs e)
 		{
 			// メッセージ ボックスを表示
-			if( MsgBox.ShowDialog(ParentForm ,"Win11の右クリックメニューを、Win11の仕様に戻します。\r\nよろしいですか？" ,"Win11右クリックメニュー",MsgBox.IconStat.Question ,MsgBox.ButtonStat.YesNo) != DialogResult.Yes ) return;
+			if( MsgBox.ShowDialog(ParentForm ,"Win11の右クリックメニューを、Win11の仕様に戻します。\r\nよろしいですか？" ,"Win11右クリックメニュー",MsgBox.IconStat.Question) != DialogResult.Yes ) return;
 
 			// Deleting the key restores the Windows 11 menu; /f skips reg.exe's own confirmation
 			// so it cannot hang waiting for input.
 			if(	Util.ProcessStart( "reg.exe" ,@"delete ""HKCU\Software\Classes\CLSID\{86ca1aa0-34aa-4e8b-a509-50c905bae2a2}\InprocServer32"" /f" ,true) )
 			{
 				// メッセージ ボックスを表示
-				if( MsgBox.ShowDialog(ParentForm ,"直ちに設定を反映させるためには、エクスプローラー再起動が必要です。\r\nエクスプローラーを再起動してもよろしいですか？" ,"エクスプローラー再起動",MsgBox.IconStat.Question ,MsgBox.ButtonStat.YesNo) != DialogResult.Yes )	return;
+				if( MsgBox.ShowDialog(ParentForm ,"直ちに設定を反映させるためには、エクスプローラー再起動が必要です。\r\nエクスプローラーを再起動してもよろしいですか？" ,"エクスプローラー再起動",MsgBox.IconStat.Question) != DialogResult.Yes )	return;
 
 				// エクスプローラ再起動
 				Util.RestartExplorer();

@@ -4,6 +4,7 @@ namespace CLaunch2.Item
 {
 	public class CmdItem : FileItem
 	{
+		public const int _ITEM = 401, _LAUNCHER = 402, _PROGRAM = 403, _FOLDER = 404, _FILE = 405;
 		public int FindPos = 0;
 		string _DispName;
 

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using CLaunch2.Item;
-using CLaunch2.Command;
 
 namespace CLaunch2.Item
 {

@@ -11,6 +11,7 @@ namespace CLaunch2.Item
 	/// </summary>
 	public class VolCtrlItem : FuncItem
 	{
+		public const int TP_VOLPMENU = 181, TP_VOLTRACKNUM = 182, TP_VOLTRACKBKG = 183, TP_VOLTEXT = 184, TP_VOLTRACKPICNUM = 185, TP_VOLPIC = 186, TP_AUDDEVSEL = 187, TP_SNDPROP = 188;
 		public override Point MenuOpenPoint
 		{
 			get
