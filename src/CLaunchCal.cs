@@ -326,7 +326,7 @@ namespace CLaunch2 {
             SetThemaWnd(CEnv.CalThemaColor);
 
             // 再描画
-            Visible = true;
+            Visible = !CEnv.CalHideWnd;
         }
 
         /// <summary>

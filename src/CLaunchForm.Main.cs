@@ -254,8 +254,7 @@ namespace CLaunch2 {
                     // DirectUIHWND views expose no list-view messages, so UI Automation reads the
                     // element under the cursor instead. A null element, or one carrying the
                     // item-view name itself, counts as empty space rather than an item.
-                    AutomationElement element = AutomationElement.FromPoint(new WPoint(pt.X, pt.Y));
-                    Boolean sel = (element != null && element.Current.Name != "項目ビュー");
+                    Boolean sel = PtIsViewItem(pt);
                     switch (opt) {
                         case PtOpt.None:
                             return hWnd;
@@ -272,6 +271,13 @@ namespace CLaunch2 {
                 Util.WriteErr(this.GetType().Name + "." + MethodBase.GetCurrentMethod().Name, ex, null, false);
             }
             return IntPtr.Zero;
+        }
+
+        // Kept apart from WndIsExplorer, so that a runtime without UI Automation fails only when a
+        // DirectUIHWND view is really hit.
+        private Boolean PtIsViewItem(Point pt) {
+            AutomationElement element = AutomationElement.FromPoint(new WPoint(pt.X, pt.Y));
+            return (element != null && element.Current.Name != "項目ビュー");
         }
 
         private Boolean PtIsDesktop(Point pt, PtOpt opt) {

@@ -38,9 +38,9 @@ namespace CLaunch2
             // 初期化
             if (navicursor || navimouse || navikey)
             {
-                if (!_GKMHook.IsKeyboardHook || !_GKMHook.IsKeyboardHook)
+                if (!_GKMHook.IsMouseHook || !_GKMHook.IsKeyboardHook)
                 {
-                    if (_GKMHook.IsKeyboardHook || _GKMHook.IsKeyboardHook)
+                    if (_GKMHook.IsMouseHook || _GKMHook.IsKeyboardHook)
                     {
                         _GKMHook.UnHook();
                         _GKMHook.Hook(this.Handle, true, true);
@@ -135,7 +135,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">アラーム有効</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnAlarm(bool enable, bool remakebtn = false)
+        public void OnAlarm(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -178,7 +178,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">音量調整器を使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnVolCtrl(bool enable, bool remakebtn = false)
+        public void OnVolCtrl(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -202,7 +202,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">システムリソースモニタを使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnResMon(bool enable, bool remakebtn = false)
+        public void OnResMon(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -229,7 +229,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">タスクリストを使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnTaskList(bool enable, bool remakebtn = false)
+        public void OnTaskList(bool enable, bool remakebtn = true)
         {
             // 無効時にメニュー表示中の場合は閉じる
             if (!enable)
@@ -250,7 +250,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">メモ帳を使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnMemo(bool enable, bool remakebtn = false)
+        public void OnMemo(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -283,7 +283,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">使用するフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnColPic(bool enable, bool remakebtn = false)
+        public void OnColPic(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -309,7 +309,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">メール確認を使うフラグ</param>
         /// <param name="remakebtn">ボタンコンテナを作り直すフラグ</param>
-        public void OnMailChk(bool enable, bool remakebtn = false)
+        public void OnMailChk(bool enable, bool remakebtn = true)
         {
             if (enable)
             {
@@ -355,7 +355,7 @@ namespace CLaunch2
         /// </summary>
         /// <param name="enable">カレンダーを使うフラグ</param>
         /// <param name="remakebtn">ボタンリストを作り直すフラグ</param>
-        public void OnCalendar(bool enable, bool remakebtn = false)
+        public void OnCalendar(bool enable, bool remakebtn = true)
         {
             if (enable)
             {

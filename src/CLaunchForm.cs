@@ -425,13 +425,15 @@ namespace CLaunch2
             // has entries. The first dropped path becomes the item to register.
             if ((pitm != null && pitm.IsGrp) && _DropFilePaths != null)
             {
-                if (itmlist.Count > 0)
-                    itmlist.Add(new FuncItem(this, 010, @"───（区切り）───"));
                 //右メニューにするとタスクトレイメニューになってしまう可能性があるため
                 var itm = new FuncItem(this, 148, @"このファイルをアイテム登録", _DropFilePaths[0]);
                 // The target list is stored in Tag so the register action can add the new item to
-                // this same group. Note that the caller's list is changed here.
-                itm.Tag = itmlist;
+                // the group's own list (the main list for the clock, whose menu gets a copy). The
+                // menu shows a copy with the extra entries, so the group's list is not changed.
+                itm.Tag = (pitm is ClockItem) ? CEnv.ItemList : pitm.ItemList;
+                itmlist = new List<BaseItem>(itmlist);
+                if (itmlist.Count > 0)
+                    itmlist.Add(new FuncItem(this, 010, @"───（区切り）───"));
                 itmlist.Add(itm);
             }
             if (mtype == CLaunchMenu.MenuType.Normal && pitm != null)

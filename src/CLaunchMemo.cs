@@ -533,7 +533,9 @@ namespace CLaunch2 {
 							}
 							if (mt.IsImgSave) {
 								string pngpath = Path.Combine(folder, pngnm);
-								mt.Bmp.Save(pngpath, ImageFormat.Png);
+								using (FileStream fs = File.Create(pngpath)) {
+									mt.Bmp.Save(fs, ImageFormat.Png);
+								}
 								mt.Bmp.Tag = pngnm;
 							}
 							doc.SetAttributeStr(el, "img", pngnm);
@@ -1142,6 +1144,7 @@ namespace CLaunch2 {
 			// A duplicate gets an empty file name so the first WriteXml creates a new file instead
 			// of overwriting the source note.
 			_MemoDt.Filenm = "";
+			_MemoDt.SaveFlag = true;
 			this.Bounds = _MemoDt.Bounds;
 			Init();
 		}

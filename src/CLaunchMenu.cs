@@ -2123,9 +2123,10 @@ namespace CLaunch2
                         SortOrder = true;
                         break;
                 }
-                // Sorts the range that starts at index 1 and holds Count - 2 items, so the first
-                // and last entries keep their places.
-                ItemList.Sort(1, ItemList.Count - 2, new Item.BaseItem.ItemComparer(SortMode, SortOrder));
+                // Sorts every entry after the title and, when present, "..", which keep their
+                // places.
+                int sidx = (ItemList.Count > 1 && ItemList[1].Name == "..") ? 2 : 1;
+                ItemList.Sort(sidx, ItemList.Count - sidx, new Item.BaseItem.ItemComparer(SortMode, SortOrder));
             }
             else if (pitm != null)
             {

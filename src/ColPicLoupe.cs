@@ -150,8 +150,17 @@ namespace CLaunch2 {
                         g.DrawImage(src, new Rectangle(irect.X - srect.X, irect.Y - srect.Y, irect.Width, irect.Height), irect, GraphicsUnit.Pixel);
                     }
                 } else {
+                    // Only the part on the desktop is copied (off Windows a copy reaching past it
+                    // fails); pixels beyond the desktop are grey.
+                    Rectangle srect = new Rectangle(pt.X - half, pt.Y - half, _SmpCnt, _SmpCnt);
+                    Rectangle irect = Rectangle.Intersect(srect, SystemInformation.VirtualScreen);
+                    if (irect != srect) {
+                        g.Clear(Color.Gray);
+                    }
                     try {
-                        g.CopyFromScreen(pt.X - half, pt.Y - half, 0, 0, new Size(_SmpCnt, _SmpCnt));
+                        if (!irect.IsEmpty) {
+                            g.CopyFromScreen(irect.X, irect.Y, irect.X - srect.X, irect.Y - srect.Y, irect.Size);
+                        }
                     } catch (Win32Exception) {
                         // The screen cannot be read while the desktop is locked or switched; the
                         // last picture is kept.

@@ -302,7 +302,9 @@ namespace CLaunch2.Item {
                 Path = DateTime.Now.ToString("yyyyMMdd_HHmmss_") + System.IO.Path.GetRandomFileName() + ".png";
                 // The image is written to disk at once. Only Path is persisted, and ClipImg
                 // reloads the picture from this file on demand.
-                img.Save(System.IO.Path.Combine(CLaunchEnv.Path_Clip, Path), System.Drawing.Imaging.ImageFormat.Png);
+                if (!Directory.Exists(CLaunchEnv.Path_Clip)) Directory.CreateDirectory(CLaunchEnv.Path_Clip);
+                using (FileStream fs = File.Create(System.IO.Path.Combine(CLaunchEnv.Path_Clip, Path)))
+                    img.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
                 Name = "幅[" + img.Width.ToString() + "] x 高さ[" + img.Height.ToString() + "]";
             }
         }
@@ -532,7 +534,7 @@ namespace CLaunch2.Item {
                     return true;
 
                 case 953:
-                    CForm.OpenClipMenu(PMenu.Location,Rectangle.Empty, true, (int)CLaunchMenu.MenuType.Clip);
+                    CForm.OpenClipMenu(PMenu.Location,Rectangle.Empty, true, 0);
                     return false;
                 case 954:
                     CForm.OpenClipMenu(PMenu.Location, Rectangle.Empty, true, (int)CLaunchMenu.MenuType.ClipFix);

@@ -165,7 +165,7 @@ namespace CLaunch2.Item
 				switch (Command)
 				{
 				case ":new":
-					CForm.DlgEditItem(new BaseItem(CForm, 1, ""), CEnv.ItemList);
+					CForm.DlgEditItem(new BaseItem(CForm, 1, ""), CEnv.ItemList, true);
 					break;
 
 				case ":setup":

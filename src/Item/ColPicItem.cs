@@ -707,7 +707,11 @@ namespace CLaunch2.Item {
                     // File names have one-second resolution, so two captures within the same
                     // second produce the same name.
                     string fname = System.IO.Path.Combine(CEnv.CapturePath, DateTime.Now.ToString("yyyyMMdd_HHmm_ss") + ".png");
-                    _ColPicScr.BmpTrim.Save(fname, ImageFormat.Png);
+                    // Saved through a stream, so the path is opened by the framework's file I/O
+                    // (which maps the folder's backslashes off Windows), not by the image library.
+                    using (FileStream fs = File.Create(fname)) {
+                        _ColPicScr.BmpTrim.Save(fs, ImageFormat.Png);
+                    }
                     // 保存したファイルを起動する
                     if (CEnv.ColPicSoft != null && CEnv.ColPicSoft.Length > 0) {
                         // The path is quoted so that spaces in the capture folder survive as a
