@@ -79,13 +79,42 @@ namespace CLaunch2
             OnDragDropEx?.Invoke(this, drgevent);
         }
 
+        /// <summary>
+        /// The row whose check change an ItemCheck handler refused (NewValue changed), and the state
+        /// it keeps. Windows' list view does not apply such a change; Mono's applies it anyway and
+        /// then raises ItemChecked, where it is undone.
+        /// </summary>
+        private int _RefusedIndex = -1;
+        private bool _RefusedKeep;
+        private bool _Reverting = false;
+
         protected override void OnItemCheck(ItemCheckEventArgs ice)
         {
-            if (_Moving)
+            if (_Moving || _Reverting)
             {
                 return;
             }
+            CheckState asked = ice.NewValue;
             base.OnItemCheck(ice);
+            _RefusedIndex = (ice.NewValue != asked) ? ice.Index : -1;
+            _RefusedKeep = (ice.NewValue == CheckState.Checked);
+        }
+
+        protected override void OnItemChecked(ItemCheckedEventArgs e)
+        {
+            if (_Reverting)
+            {
+                return;
+            }
+            if (e.Item.Index == _RefusedIndex && e.Item.Checked != _RefusedKeep)
+            {
+                _RefusedIndex = -1;
+                _Reverting = true;
+                try { e.Item.Checked = _RefusedKeep; }
+                finally { _Reverting = false; }
+                return;
+            }
+            base.OnItemChecked(e);
         }
 
         #endregion

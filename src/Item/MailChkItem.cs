@@ -972,6 +972,8 @@ namespace CLaunch2.Item
 							}
 							_BgwMailChk.ReportProgress(0, tgt);
 						}
+						//STOREは削除の印だけ。LOGOUTでは消えないのでEXPUNGEでサーバーから消す
+						str = SendAndReceiveIMAP(ssl, ma, IMAP_TAGN + "EXPUNGE\r\n", IMAP_CSET);
 					}
 					str = SendAndReceiveIMAP(ssl, ma, IMAP_TAGN + "LOGOUT\r\n", IMAP_CSET);
 					if (!str.StartsWith("*")) {
@@ -1157,7 +1159,7 @@ namespace CLaunch2.Item
 						}else {
 							continue;
 						}
-					} else if (hcnt < md.HeadRowCnt) {
+					} else if (hcnt < md.HeadRowCnt - 1) {	//HeadRowCntはTOPの終わりの「.」行も数えている
 						hcnt++;
 						continue;
 					}

@@ -202,8 +202,8 @@ namespace CLaunch2.Tests
 				Ui.Run(() => { var r = RItem(f, a, 935); r.PMenu = f.CMenu; r.ExecL(Point.Empty); });
 				Assert.Equal(CLaunchMenu.MenuType.ClipFix, Ui.Run(() => f.CMenu.IsMenuType));
 
-				// (the fixed-phrase menu stays open: it shows no lock icon, a system icon absent here)
-				Ui.Run(() => { f.ClipList.Insert(0, new ClipItem(f, "gamma")); a.PMenu = f.CMenu; RItem(f, a, 940).ExecL(Point.Empty); });
+				// back on the history tab, which is reopened with the locked entry and its lock icon
+				Ui.Run(() => { f.ClipList.Insert(0, new ClipItem(f, "gamma")); f.CMenu.GetItem(953).ExecL(Point.Empty); a.PMenu = f.CMenu; RItem(f, a, 940).ExecL(Point.Empty); });
 				Assert.True(Ui.Run(() => a.Lock));
 				Assert.Equal("alpha", Ui.Run(() => f.ClipList[0].ClipTxt));
 

@@ -124,9 +124,8 @@ namespace CLaunch2.Tests
 					Assert.Equal(n, Ui.Run(() => d.EnvPageName));
 					Page<EnvPage.EnvPageBase>(d);
 				}
-				// Not counted: the fixed-phrase page draws shell32 icons, which this host lacks, and
-				// the update check that runs 3 s after a start (no outside network here).
-				Assert.Empty(LogErrors().Where(l => !l.Contains("EnvPageClip.SetEnv") && !l.Contains("Util.ChkNewVer")));
+				// Not counted: the update check that runs 3 s after a start (no outside network here).
+				Assert.Empty(LogErrors().Where(l => !l.Contains("Util.ChkNewVer")));
 
 				Ui.Run(() => { d.EnvPageName = DlgEnv.EPNAME_CMD; });
 				Ui.Run(() => Get<TextBox>(Page<EnvPage.EnvPageCmd>(d), "TbxCmdSearchUrl").Text = "http://127.0.0.1/c?q=%s");

@@ -21,8 +21,12 @@ namespace CLaunch2.Tests
 				ctl = new Control();
 				var h = ctl.Handle;
 				ready.Set();
-				// Application.Exit (the program's own exit path) ends a loop; the next one starts.
-				while (true) Application.Run();
+				// Application.Exit (the program's own exit path) ends a loop; the next one starts,
+				// with the UI thread's context again, as the program's background workers need.
+				while (true) {
+					SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+					Application.Run();
+				}
 			});
 			th.SetApartmentState(ApartmentState.STA);
 			th.IsBackground = true;
@@ -35,7 +39,13 @@ namespace CLaunch2.Tests
 		{
 			T ret = default(T);
 			Exception err = null;
-			_Ctl.Invoke((Action)(() => { try { ret = f(); } catch (Exception ex) { err = ex; } }));
+			_Ctl.Invoke((Action)(() => {
+				try {
+					if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+						SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+					ret = f();
+				} catch (Exception ex) { err = ex; }
+			}));
 			if (err != null) throw new Exception(err.GetType().Name + ": " + err.Message, err);
 			return ret;
 		}
