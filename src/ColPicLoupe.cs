@@ -24,7 +24,6 @@ namespace CLaunch2 {
         private const int ZOOM_MIN = 2;
         private const int ZOOM_MAX = 10;
 
-        CLaunchForm _CForm;
         ColPicScreen _Scr;
 
         /// <summary>
@@ -78,7 +77,6 @@ namespace CLaunch2 {
 
         public ColPicLoupe(CLaunchForm cf, ColPicScreen scr, bool follow) {
             InitializeComponent();
-            _CForm = cf;
             _Scr = scr;
             _Follow = follow;
 

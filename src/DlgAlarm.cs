@@ -80,8 +80,6 @@ namespace CLaunch2
 
         private CheckBox[] _ChkWeeks;
 
-        private CLaunchForm _CForm;
-
         private bool _IsSetup;
 
         /// <summary>
@@ -103,8 +101,6 @@ namespace CLaunch2
 
             //フォント設定
             this.Font = Util.DLG_FONT;
-
-            _CForm = cf;
 
             // Weeks[i] follows DayOfWeek order, 0 = Sunday.
             _ChkWeeks = new CheckBox[] { ChkWeek0, ChkWeek1, ChkWeek2, ChkWeek3, ChkWeek4, ChkWeek5, ChkWeek6 };

@@ -125,10 +125,6 @@ namespace CLaunch2
             return s ?? def;
         }
 
-        public double GetAttributeDbl(XmlNode nd, string name)
-        {
-            return GetAttributeDbl(nd, name, 0d);
-        }
         public double GetAttributeDbl(XmlNode nd, string name, double def)
         {
             string s = GetAttr(nd, name);
@@ -140,10 +136,6 @@ namespace CLaunch2
             return def;
         }
 
-        public float GetAttributeFlo(XmlNode nd, string name)
-        {
-            return GetAttributeFlo(nd, name, 0f);
-        }
         public float GetAttributeFlo(XmlNode nd, string name, float def)
         {
             string s = GetAttr(nd, name);
