@@ -277,6 +277,8 @@ namespace CLaunch2.Tests
 					Get<NumericUpDown>(d, "NudPort").Value = _Srv.Pop3;
 					Get<Button>(d, "BtnOk").PerformClick();
 				});
+				// The page adds the account when the dialog's modal loop has returned.
+				WaitFor(() => Open<DlgMailAcc>() == null, "account dialog closed");
 				Ui.Run(() => Get<Button>(page, "BtnMailAlertTest").PerformClick());
 				WaitFor(() => Open<MsgBox>()?.Text == "新着メール", "alert test");
 				Ui.Run(() => Get<Button>(de, "BtnOk").PerformClick());
