@@ -228,10 +228,10 @@ namespace CLaunch2 {
                     // fields, so they cannot run together. When the calendar fetch starts, the
                     // holiday flag stays set. _BgwGetGgl_RunWorkerCompleted then starts the
                     // holiday fetch after the calendar fetch ends, and the return keeps it from
-                    // starting here.
+                    // starting here. With nothing to download, the holiday fetch starts here.
                     this.GetGglCal();
                     _CalStartupGetGglCal = false;
-                    return;
+                    if (this.IsGetGgl) return;
                 }
                 if (_CalStartupGetGglHoliday) {
                     this.GetGglHoliday();

@@ -756,14 +756,14 @@ namespace CLaunch2 {
                     // Options 10 and 11 toggle between opposite window states. If the window is
                     // already in the target state it goes to state 1, otherwise it goes to the
                     // target.
-                    if (Util.GetWindowPos(hwnd) == 6) {
+                    if (Util.GetWindowPos(hwnd) == 3) {
                         Util.SetWindowPos(hwnd, 1);
                     } else {
                         Util.SetWindowPos(hwnd, 3);
                     }
                     return true;
                 case "11":
-                    if (Util.GetWindowPos(hwnd) == 3) {
+                    if (Util.GetWindowPos(hwnd) == 6) {
                         Util.SetWindowPos(hwnd, 1);
                     } else {
                         Util.SetWindowPos(hwnd, 6);

@@ -2399,6 +2399,8 @@ namespace CLaunch2 {
 		public void CloseRMenu() {
 			if (_RMenu != null) {
 				_RMenu.CloseAllMenu();
+			}
+			if (_RMenu != null) {
 				_RMenu.Dispose();
 				_RMenu = null;
 			}

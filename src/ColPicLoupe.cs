@@ -38,7 +38,6 @@ namespace CLaunch2 {
         Color _SpuitColor = Color.Empty;
 
         Point _PrevCursor = new Point(int.MinValue, int.MinValue);
-        bool _BtnUp = false;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Timer TmFollow;
@@ -207,17 +206,6 @@ namespace CLaunch2 {
         }
 
         private void TmFollow_Tick(object sender, EventArgs e) {
-            // Without a capture screen a click anywhere ends the loupe. The button must first be
-            // seen released, so the click that opened it does not close it.
-            if (_Scr == null) {
-                if (Control.MouseButtons == MouseButtons.None) {
-                    _BtnUp = true;
-                } else if (_BtnUp) {
-                    Close();
-                    return;
-                }
-            }
-
             Point pt = Cursor.Position;
             // The frozen capture only changes with the cursor; the live screen changes anyway.
             if (_Scr != null && pt == _PrevCursor) {

@@ -452,13 +452,15 @@ namespace CLaunch2
 								{
 									this.Visible = false;
 									IntPtr hwnd = Util.WindowFromPoint(System.Windows.Forms.Cursor.Position);
-									// If no window is found, the switch exits here and the overlay
-									// stays hidden. The selection is also left unset.
+									// If no window is found, the overlay is shown again and the switch
+									// exits here. The selection is left unset.
+									if (hwnd != IntPtr.Zero)
+										hwnd = Util.GetAncestor(hwnd, 2);	// GA_ROOT
 									if (hwnd == IntPtr.Zero)
+									{
+										this.Visible = true;
 										break;
-									hwnd = Util.GetAncestor(hwnd, 2);	// GA_ROOT
-									if (hwnd == IntPtr.Zero)
-										break;
+									}
 									Util.RECT fwindow = new Util.RECT();
 									Util.DwmGetWindowAttribute(hwnd, Util.DWMWINDOWATTRIBUTE.DWMWA_EXTENDED_FRAME_BOUNDS,
 											out fwindow, System.Runtime.InteropServices.Marshal.SizeOf(fwindow));

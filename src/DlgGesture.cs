@@ -211,6 +211,10 @@ namespace CLaunch2
                 {
                     gi.Wheel = 2;
                 }
+                else
+                {
+                    gi.Wheel = 0;
+                }
             }
 
             gi.Chk     = ChkEnable.Checked;

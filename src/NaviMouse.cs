@@ -353,6 +353,9 @@ namespace CLaunch2
             if (_RMenu != null)
             {
                 _RMenu.CloseAllMenu();
+            }
+            if (_RMenu != null)
+            {
                 _RMenu.Dispose();
             }
             _RMenu = null;

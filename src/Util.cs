@@ -95,15 +95,15 @@ namespace CLaunch2
             Both,
             Title,
             PathPrm,
-            Detail,
-            NameDetail,
-            Comment,
-            Info,
-            Msg,
+            Detail = PathPrm,
+            NameDetail = PathPrm,
+            Comment = PathPrm,
+            Info = PathPrm,
+            Msg = PathPrm,
             Name,
-            Path,
-            Prop,
-            Text
+            Path = PathPrm,
+            Prop = PathPrm,
+            Text = PathPrm
         }
 
         public enum LogStat

@@ -311,12 +311,13 @@ namespace CLaunch2.Item
         /// <param name="itm"></param>
         public FuncItem(CLaunchForm cf, int type, string name, BaseItem itm)
         {
-            // The item takes on the target's path, icon path and admin flag. It keeps the target
-            // in Tag, which later handlers cast back to BaseItem.
+            // The item takes on the target's path, parameters, icon path and admin flag. It keeps
+            // the target in Tag, which later handlers cast back to BaseItem.
             CForm = cf;
             Type = type;
             Name = name;
             Path = itm.Path;
+            Prm = itm.Prm;
             IPath = itm.IPath;
             Adm = itm.Adm;
             Tag = itm;

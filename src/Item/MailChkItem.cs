@@ -366,7 +366,7 @@ namespace CLaunch2.Item
 		/// 定期的にメールチェック
 		/// </summary>
 		public void AutoMailChk () {
-			if (_RcvDtm.AddMinutes(CEnv.MailChkMin) < DateTime.Now) {
+			if (CEnv.MailChkMin > 0 && _RcvDtm.AddMinutes(CEnv.MailChkMin) < DateTime.Now) {
 				MailChk(ChkMode.RcvCnt);
 			}
 		}

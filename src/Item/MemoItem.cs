@@ -95,6 +95,7 @@ namespace CLaunch2.Item
                         CMemo.MemoDt.WndMode = 1;
                     // Setting WndMode alone only changes the data. SetWndMode is needed to change
                     // the window's stacking.
+                    CMemo.MemoDt.SaveFlag = true;
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
                     break;
                 case 224:
@@ -103,6 +104,7 @@ namespace CLaunch2.Item
                         CMemo.MemoDt.WndMode = 0;
                     else
                         CMemo.MemoDt.WndMode = 2;
+                    CMemo.MemoDt.SaveFlag = true;
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
                     break;
                 case 221:
