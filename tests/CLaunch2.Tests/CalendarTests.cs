@@ -204,8 +204,17 @@ namespace CLaunch2.Tests
 			try {
 				Assert.Equal(url + "cal.ics", Ui.Run(() => g.CEnv.CalGglUrl));
 				Assert.Equal(url + "hol.ics", Ui.Run(() => g.CEnv.CalGglHoliday));
+				Ui.Run(() => { g.CEnv.CalGglUrl = ""; g.CEnv.CalDtmGgl = g.CEnv.CalDtmHoliday = DateTime.MinValue; });
 			} finally {
 				Ui.Exit(g);
+			}
+			// Both fetches due and no calendar URL: the start fetches the holidays.
+			var h = Ui.StartForm();
+			try {
+				for (int i = 0; i < 100 && Ui.Run(() => h.CEnv.CalDtmHoliday) == DateTime.MinValue; i++) Ui.Pump(50);
+				Assert.True(Ui.Run(() => h.CEnv.CalDtmHoliday) > DateTime.Now.AddMinutes(-1));
+			} finally {
+				Ui.Exit(h);
 			}
 		}
 

@@ -81,6 +81,7 @@ namespace CLaunch2.Tests
 		}
 
 		// A dragged region saved with Ctrl+S is a PNG of that part of the screen in the capture folder.
+		// A click that finds no window leaves the capture screen up.
 		[Fact]
 		public void TrimSavesRegionAsPngInCaptureFolder()
 		{
@@ -89,6 +90,8 @@ namespace CLaunch2.Tests
 				Exec(f, 272);
 				var scr = Scr;
 				Assert.NotNull(scr);
+				Drag(scr, 5, 5, 5, 5);
+				Assert.True(Ui.Run(() => scr.Visible));
 				Drag(scr, 5, 5, 60, 40);
 				var expect = ScreenPixel(new Point(10, 12));   // the bar's edge, inside the region
 				Key(scr, Keys.S | Keys.Control);

@@ -50,6 +50,7 @@ namespace CLaunch2.Tests
 				Ui.Run(() => vol.MouseWheel(f, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120)));
 				Assert.Equal(0.80f, Ui.Run(() => Util.GetVolume()), 3);
 				Assert.False(Ui.Run(() => Util.GetMute()));
+				Assert.StartsWith("音量：80", Ui.Run(() => vol.TipString(Util.TipStat.PathPrm)));
 				Ui.Run(() => menu.ItemList[2].MenuExec(MouseButtons.Left, Point.Empty));   // the device stays the default
 				Assert.Equal(0, Ui.Run(() => Util.GetAudioDeviceId(new System.Text.StringBuilder())));
 			} finally { Ui.Exit(f); }

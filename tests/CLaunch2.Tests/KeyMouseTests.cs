@@ -83,8 +83,9 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(g); }
 		}
 
-		// A saved right-button gesture is hooked at start: press, drag right past the threshold and
-		// release runs its action. (The press also runs the Explorer/desktop drag check.)
+		// A right-button gesture, edited in the gesture dialog from a wheel entry to a stroke, is
+		// hooked at start: press, drag right past the threshold and release runs its action. (The
+		// press also runs the Explorer/desktop drag check.)
 		[Fact]
 		public void RightButtonGestureRunsActionAfterRestart()
 		{
@@ -92,7 +93,14 @@ namespace CLaunch2.Tests
 			var f = Ui.StartForm();
 			Ui.Run(() => {
 				f.CEnv.UseKMHook = true;
-				f.CEnv.GestureList = new List<GestureItem> { new GestureItem() { RbtnClick = true, Gesture = "→", ActType = (int)CLaunchForm.ActType.RMenu } };
+				var gi = new GestureItem() { RbtnClick = true, Wheel = 1, ActType = (int)CLaunchForm.ActType.RMenu };
+				using (var d = new DlgGesture(f, f.CEnv)) {
+					d.SetEnv(gi);
+					((CheckBox)Field(d, "ChkWheelUp")).Checked = false;
+					((TextBox)Field(d, "TbxGesture")).Text = "→";
+					d.GetEnv(gi);
+				}
+				f.CEnv.GestureList = new List<GestureItem> { gi };
 			});
 			Ui.Exit(f);
 

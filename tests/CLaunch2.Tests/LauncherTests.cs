@@ -122,6 +122,14 @@ namespace CLaunch2.Tests
 			{
 				var m = OpenMain(f);
 				Assert.Equal(new[] { "タイトルバー", "touch" }, Names(m.ItemList));
+				// Hovered, the item's tooltip shows its name over its path and parameters.
+				Ui.Run(() => {
+					var p = Mid(Rect(m, Find(m, i => i.Name == "touch")));
+					Cursor.Position = m.PointToScreen(p);
+					Mouse(m, "MouseMove", MouseButtons.None, p);
+				});
+				var tip = Ui.Run(() => Fld<ToolTip>(m, "TtpMsg"));
+				Assert.Equal(new[] { "touch", "/bin/touch\r\n" + mark }, Ui.Run(() => new[] { tip.ToolTipTitle, tip.GetToolTip(m) }));
 				ClickItem(m, i => i.Name == "touch");
 				Assert.True(WaitFile(mark));
 				Assert.Equal(1, Ui.Run(() => f.CEnv.ItemList[0].Cnt));
@@ -342,6 +350,22 @@ namespace CLaunch2.Tests
 				ClickItem(m, i => i.Name == "true", MouseButtons.Right);
 				ClickItem(Ui.Run(() => f.RMenu), i => i.Type == 9);
 				Assert.Equal(new FileInfo("/bin/true").FullName, Ui.Run(() => Clipboard.GetText()));
+			}
+			finally { Ui.Exit(f); }
+		}
+
+		// Right-click > 管理者として実行 runs the item with its parameters.
+		[Fact]
+		public void RunAsFromItemMenuKeepsParameters()
+		{
+			var mark = Path.Combine(Dir("runas"), "made");
+			var f = Start(Itm(1, "touch", "/bin/touch", mark));
+			try
+			{
+				var m = OpenMain(f);
+				ClickItem(m, i => i.Name == "touch", MouseButtons.Right);
+				ClickItem(Ui.Run(() => f.RMenu), i => i.Type == 147);
+				Assert.True(WaitFile(mark));
 			}
 			finally { Ui.Exit(f); }
 		}

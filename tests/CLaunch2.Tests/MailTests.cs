@@ -195,6 +195,20 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(f); }
 		}
 
+		// An interval of 0 turns the periodic check off: the minute tick's AutoMailChk starts none.
+		[Fact]
+		public void ZeroIntervalStopsPeriodicCheck()
+		{
+			var f = StartWith(e => { e.MailChkMin = 0; e.MailAccList.Add(_Srv.Acc(0, false, false)); });
+			try {
+				var mci = MailBtn(f);
+				WaitFirstCheck(mci);
+				typeof(MailChkItem).GetField("_RcvDtm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mci, DateTime.Now.AddHours(-1));
+				Ui.Run(() => mci.AutoMailChk());
+				Assert.Equal(MailChkItem.ChkMode.None, Ui.Run(() => mci.IsChkMode));
+			} finally { Ui.Exit(f); }
+		}
+
 		// The viewer from the bar button's menu lists the mails, shows a body on double-click and
 		// deletes a checked mail on the server after the confirmation.
 		[Theory]

@@ -126,7 +126,7 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(f); }
 		}
 
-		// Design (208) and window mode (224), kept at the next start.
+		// Design (208), kept at the next start; then window mode (224) alone, kept at the start after.
 		[Fact]
 		public void DesignAndWindowModeKept()
 		{
@@ -134,18 +134,23 @@ namespace CLaunch2.Tests
 			var f = Ui.StartForm();
 			try {
 				var cm = Ui.Run(() => f.MemoAdd(new Point(100, 100), "x"));
-				Ui.Run(() => { Exec(f, cm, 208, 1); Exec(f, cm, 224); });
+				Ui.Run(() => Exec(f, cm, 208, 1));
 				Assert.Equal(CLaunchMemo.SystemDesigns[1].ColorBack, Ui.Run(() => cm.MemoDt.ColorBack));
 			} finally { Ui.Exit(f); }
 			var g = Ui.StartForm();
 			try {
 				var cm = Memos(g).Single();
 				Assert.Equal(CLaunchMemo.SystemDesigns[1].ColorBack.ToArgb(), Ui.Run(() => cm.MemoDt.ColorBack.ToArgb()));
-				Assert.Equal(2, Ui.Run(() => cm.MemoDt.WndMode));
+				Ui.Run(() => Exec(g, cm, 224));
 			} finally { Ui.Exit(g); }
+			var h = Ui.StartForm();
+			try {
+				Assert.Equal(2, Ui.Run(() => Memos(h).Single().MemoDt.WndMode));
+			} finally { Ui.Exit(h); }
 		}
 
-		// Delete (204) to the recycle folder, restore it in the memo settings; kept at the next start.
+		// Delete (204) from the memo's open menu to the recycle folder, restore it in the memo
+		// settings; kept at the next start.
 		[Fact]
 		public void DeletedMemoRestoredFromRecycle()
 		{
@@ -154,7 +159,7 @@ namespace CLaunch2.Tests
 			try {
 				var cm = Ui.Run(() => f.MemoAdd(new Point(100, 100), "keep me"));
 				ClipTests.WhenShown<MsgBox>(d => d.DialogResult = DialogResult.Yes);
-				Ui.Run(() => Exec(f, cm, 204));
+				Ui.Run(() => { cm.OpenRMenu(new Point(120, 120)); Exec(f, cm, 204); });
 				Assert.Empty(Memos(f));
 				Assert.Single(Directory.GetFiles(Path.Combine(Ui.EnvDir, "memo", "recycle"), "*.xml"));
 

@@ -47,6 +47,7 @@ namespace CLaunch2.Tests
 				var item = Ui.Run(() => f.GetRMenuItemList().OfType<FuncItem>().First(i => i.Type == 41));
 				var dlg = Open(f, () => item.ExecL(Point.Empty));
 				Assert.NotNull(dlg);
+				Assert.StartsWith("\r\nCLaunch2", Ui.Run(() => BarTests.Get<TextBox>(dlg, "TbxHistory").Text));
 				var lv = Ui.Run(() => BarTests.Get<ListView>(dlg, "LvwLog"));
 				var rows = Ui.Run(() => lv.Items.Cast<ListViewItem>().Select(it => it.SubItems.Cast<ListViewItem.ListViewSubItem>()
 					.Select(s => s.Text).Prepend(it.ImageIndex.ToString()).ToArray()).ToList());
