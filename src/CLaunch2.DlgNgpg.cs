@@ -210,7 +210,22 @@ namespace CLaunch2
     /// <summary>コマンドの拡張情報</summary>
     public class KeyMouAct
     {
-        public enum ActTypeList { Function = 1, File = 3, Clipboard = 4, KeyCmd = 8, WndCtrl = 9, FunctionMenu = 10, FolderMenu = 11, VolCtrl = 13, Memo = 14, Calculator = 16, ColorPicker = 19, MoveMPointer = 20 }
+        public enum ActTypeList
+        {
+            Function = 1,
+            File = 3,
+            Clipboard = 4,
+            KeyCmd = 8,
+            WndCtrl = 9,
+            FunctionMenu = 10,
+            FolderMenu = 11,
+            VolCtrl = 13,
+            Memo = 14,
+            Calculator = 16,
+            ColorPicker = 19,
+            MoveMPointer = 20,
+        }
+
         /// <summary>
         /// 0 means no action (see IsUse). 10 is the older combined form that TypeConvert splits
         /// into a type and an option.

@@ -11,9 +11,23 @@ namespace CLaunch2
 {
 	public class CLaunchEnv
 	{
-		public enum MenuShadowEnvList { DropShadow = 1, WndShadow = 2 }
-		public enum WndModeList { TopMost = 1, BottomMost = 2 }
-		public enum SideActList { Hide = 2 }
+		public enum MenuShadowEnvList
+		{
+			DropShadow = 1,
+			WndShadow = 2,
+		}
+
+		public enum WndModeList
+		{
+			TopMost = 1,
+			BottomMost = 2,
+		}
+
+		public enum SideActList
+		{
+			Hide = 2,
+		}
+
 		private static PrivateFontCollection Pfc = null;
 		public static bool IsPrivateFont
 		{

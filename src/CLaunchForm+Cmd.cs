@@ -486,7 +486,8 @@ namespace CLaunch2
             List<CmdItem> lst = new List<CmdItem>();
             foreach (BaseItem li in itemlist)
             {
-                if (li.Type >= 1 && li.Type <= 4)
+                if (li.Type == LauncherItem._FILE || li.Type == LauncherItem._FOLDER ||
+                    li.Type == LauncherItem._PROGRAM || li.Type == LauncherItem._SHELL)
                 {
                     //ファイル、フォルダ、プログラム、shell
                     if (li.Name != null && li.Name.Length > 0 && li.Path != null && li.Path.Length > 0 &&

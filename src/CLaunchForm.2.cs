@@ -11,7 +11,12 @@ namespace CLaunch2
 {
     public partial class CLaunchForm : BaseForm
     {
-        private enum ShowWindowFlags { SW_HIDE = 0, SW_SHOW = 5 }
+        private enum ShowWindowFlags
+        {
+            SW_HIDE = 0,
+            SW_SHOW = 5,
+        }
+
         public void Draw(Graphics g, Rectangle clipRect, List<Item.BaseItem> itmList)
         {
             if (CEnv.SkinMode == 1)

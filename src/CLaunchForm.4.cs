@@ -388,6 +388,7 @@ namespace CLaunch2
 			if (itm.IsSubMenu) return false;
 			if (itm.IsSepBreak) return false;
 			if (itm is FuncItem) return false;
+			if (itm.Type == (int)BaseItem.CmdType.Clip) return false;
 
 			for (int i = HistList.Count - 1; i >= 0; i--) {
 				if (itm.Name == HistList[i].Name && itm.Path == HistList[i].Path) {

@@ -12,9 +12,43 @@ using WPoint = System.Windows.Point;
 
 namespace CLaunch2 {
     public partial class CLaunchForm : BaseForm {
-        public enum ActType { BMenuNormal = 1, RMenu = 2, File = 3, Clipboard = 4, ShowWnd = 5, ShowWndMax = 6, HideWnd = 7, SendKeyCmd = 8, SetWindowCtrl = 9, FuncMenu = 10, FileMenu = 11, MailChk = 12, VolCtrl = 13, Memo = 14, Alarm = 15, Calendar = 16, TaskList = 17, ResMon = 18, ColPic = 19, InnerDesktop = 21, Clock = 22 }
-        public enum EnvSet { Active = ActType.ShowWnd, CmdRun = ActType.ShowWndMax, SwitchWin = ActType.HideWnd, ListMenu = ActType.BMenuNormal, CltHist = ActType.Clipboard }
-        public enum ItemType { Group = 50, Menu = 51 }
+        public enum ActType {
+            BMenuNormal = 1,
+            RMenu = 2,
+            File = 3,
+            Clipboard = 4,
+            ShowWnd = 5,
+            ShowWndMax = 6,
+            HideWnd = 7,
+            SendKeyCmd = 8,
+            SetWindowCtrl = 9,
+            FuncMenu = 10,
+            FileMenu = 11,
+            MailChk = 12,
+            VolCtrl = 13,
+            Memo = 14,
+            Alarm = 15,
+            Calendar = 16,
+            TaskList = 17,
+            ResMon = 18,
+            ColPic = 19,
+            InnerDesktop = 21,
+            Clock = 22,
+        }
+
+        public enum EnvSet {
+            Active = ActType.ShowWnd,
+            CmdRun = ActType.ShowWndMax,
+            SwitchWin = ActType.HideWnd,
+            ListMenu = ActType.BMenuNormal,
+            CltHist = ActType.Clipboard,
+        }
+
+        public enum ItemType {
+            Group = 50,
+            Menu = 51,
+        }
+
         private void _GKMHook_LButtonDownEvent(object sender, MouseEventArg e) {
             _NaviCursor?.GKMHook_LButtonDownEvent(sender, e);
             _NaviMouse?.GKMHook_LButtonDownEvent(sender, e);

@@ -21,11 +21,57 @@ namespace CLaunch2 {
 	//
 	// ==============================================================================
 	public class CLaunchMemo : BaseForm, IfPaintCtrl {
-		public enum MemoActType { フォント指定 = 200, 新規付箋 = 201, アイコン編集切替 = 202, 起動 = 203, アイコン削除 = 204, 開く = 205, クリア = 208, 削除 = 209, リンク = 211, テキスト下 = 212, タブ = 213, タブクローズ = 214, タブ移動前 = 215, タブ移動後 = 216, プレビュー = 217, テキスト貼付 = 218, リセット = 219, テキスト保存 = 220, 枠フィット = 221, プレビュー位置 = 222, アイコン最小化 = 225, 新規タブ = 226, しおり = 227, 位置 = 228, 外観 = 229, 描画 = 230 }
-		public enum MemoDesignType { デフォルト = 10, 設定1 = 11, 設定2 = 12, 設定3 = 13, 設定4 = 14, 設定5 = 15 }
-		public enum FuncStyl { 区切り = 10, サブメニュー登録 = 53 }
-		public enum FileOpt { ファイル起動 = 1 }
-		public enum EnvMemoRecols { MarkerColor = 258 }
+		public enum MemoActType {
+			フォント指定 = 200,
+			新規付箋 = 201,
+			アイコン編集切替 = 202,
+			起動 = 203,
+			アイコン削除 = 204,
+			開く = 205,
+			クリア = 208,
+			削除 = 209,
+			リンク = 211,
+			テキスト下 = 212,
+			タブ = 213,
+			タブクローズ = 214,
+			タブ移動前 = 215,
+			タブ移動後 = 216,
+			プレビュー = 217,
+			テキスト貼付 = 218,
+			リセット = 219,
+			テキスト保存 = 220,
+			枠フィット = 221,
+			プレビュー位置 = 222,
+			アイコン最小化 = 225,
+			新規タブ = 226,
+			しおり = 227,
+			位置 = 228,
+			外観 = 229,
+			描画 = 230,
+		}
+
+		public enum MemoDesignType {
+			デフォルト = 10,
+			設定1 = 11,
+			設定2 = 12,
+			設定3 = 13,
+			設定4 = 14,
+			設定5 = 15,
+		}
+
+		public enum FuncStyl {
+			区切り = 10,
+			サブメニュー登録 = 53,
+		}
+
+		public enum FileOpt {
+			ファイル起動 = 1,
+		}
+
+		public enum EnvMemoRecols {
+			MarkerColor = 258,
+		}
+
 		// ******************************************************************************
 		// public 変数
 
@@ -335,7 +381,15 @@ namespace CLaunch2 {
 				CMemo = cm;
 				Memos.Add(new MemoText());
 			}
-			public enum Style { Flt = 0, Sta = 2, Clp = 3, Ndt = 4, Rul = 5, Bak = 6 }
+			public enum Style {
+				Flt = 0,
+				Sta = 2,
+				Clp = 3,
+				Ndt = 4,
+				Rul = 5,
+				Bak = 6,
+			}
+
 			public MemoDat(Style s) : this((int)s) { }
 			public MemoDat(int design_id) {
 				Memos.Add(new MemoText());

@@ -1817,5 +1817,16 @@ namespace CLaunch2.EnvPage
 		#endregion 定義
 	} // public class EnvPageItem
 
-	static class MyConst { public static class BitemType { public const int ItemPage = 1, ItemFoldar = 2, ItemSep = 10, ItemBrk = 14, ItemGrp = 50, ItemGrpFoldar = 51; } }
+	static class MyConst
+	{
+		public static class BitemType
+		{
+			public const int ItemPage = 1;
+			public const int ItemFoldar = 2;
+			public const int ItemSep = 10;
+			public const int ItemBrk = 14;
+			public const int ItemGrp = 50;
+			public const int ItemGrpFoldar = 51;
+		}
+	}
 } // namespace CLaunch2.EnvPage

@@ -16,9 +16,27 @@ namespace CLaunch2.Item {
     /// クリップ項目
     /// </summary>
     public class ClipItem : FuncItem {
-        public enum Types { Text = 913, SpecialText1 = 914, SpecialText2 = 915, SpecialText3 = 916, Group = 921, Separate = 922, Break = 923,
-            PasteFix = Text, PasteFixSp1 = SpecialText1, PasteFixSp2 = SpecialText2, PasteFixSp3 = SpecialText3, GroupItem = Group, Separator = Separate }
-        public enum ClipType { Snippet = 911, Title = 913 }
+        public enum Types {
+            Text = 913,
+            SpecialText1 = 914,
+            SpecialText2 = 915,
+            SpecialText3 = 916,
+            Group = 921,
+            Separate = 922,
+            Break = 923,
+            PasteFix = Text,
+            PasteFixSp1 = SpecialText1,
+            PasteFixSp2 = SpecialText2,
+            PasteFixSp3 = SpecialText3,
+            GroupItem = Group,
+            Separator = Separate
+        }
+
+        public enum ClipType {
+            Snippet = 911,
+            Title = 913
+        }
+
         public override bool IsDragOkItm { get { if (Lock) return true; else return base.IsDragOkItm; } }
 
         public char KeyChar = '0';

@@ -4,7 +4,12 @@ namespace CLaunch2.Item
 {
 	public class CmdItem : FileItem
 	{
-		public const int _ITEM = 401, _LAUNCHER = 402, _PROGRAM = 403, _FOLDER = 404, _FILE = 405;
+		public const int _ITEM = 401;
+		public const int _LAUNCHER = 402;
+		public const int _PROGRAM = 403;
+		public const int _FOLDER = 404;
+		public const int _FILE = 405;
+
 		public int FindPos = 0;
 		string _DispName;
 
@@ -265,5 +270,13 @@ namespace CLaunch2.Item
 			return DispName;
 		}
 
+	}
+
+	public static class LauncherItem
+	{
+		public const int _FILE = 1;
+		public const int _FOLDER = 2;
+		public const int _SHELL = 3;
+		public const int _PROGRAM = 4;
 	}
 }

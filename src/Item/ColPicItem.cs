@@ -15,10 +15,46 @@ namespace CLaunch2.Item {
     /// reads and changes the same settings and the same single capture, loupe and ruler windows.
     /// </summary>
     public class ColPicItem : FuncItem, DrawItem.IfPaintCtrl {
-        public enum ITEM_TYPE { COLPIC_TITLE = 54, COLPIC = 113, COLPIC_DRAWTOOL1 = 230, COLPIC_DRAWTOOL2 = 258, COLPIC_SPUIT = 271, COLPIC_DRAW = 272, COLPIC_TRIM_3SEC = 273, COLPIC_TRIM_5SEC = 274, COLPIC_TRIM_10SEC = 275, COLPIC_DRAWTOOL = 276, COLPIC_TRIM_RELOAD = 277, COLPIC_MOUSE_DRAW = 278, COLPIC_CPHIST = 279, COLPIC_CPHIST_CLR = 280, COLPIC_CPHIST_DEL = 281, COLPIC_CPHIST_RGB = 282, COLPIC_CPHIST_HEX = 283, COLPIC_CPTOOL_SET = 284, COLPIC_DRAWTOOL_CLOSE = 285, COLPIC_DRAWTOOL_TITLE = 286, COLPIC_RULER = 291, COLPIC_LOUPE = 292 }
-        public enum FUNC_TYPE { OPEN_SYSFOLDER = 3, SEPA = 10 }
-        public const int CAP_TYPE_SPUIT = 271, CAP_TYPE_CROP = 272, CAP_TYPE_PTOOL = 276;
-        public const int DRAW_MODE_NONE = 0, DRAW_MODE_PEN = 1, DRAW_MODE_REDRAW = 2, DRAW_MODE_MASK_RECT = 7, DRAW_MODE_MASK_ELLIPSE = 8, DRAW_TOOL_PEN = 0;
+        public enum ITEM_TYPE {
+            COLPIC_TITLE = 54,
+            COLPIC = 113,
+            COLPIC_DRAWTOOL1 = 230,
+            COLPIC_DRAWTOOL2 = 258,
+            COLPIC_SPUIT = 271,
+            COLPIC_DRAW = 272,
+            COLPIC_TRIM_3SEC = 273,
+            COLPIC_TRIM_5SEC = 274,
+            COLPIC_TRIM_10SEC = 275,
+            COLPIC_DRAWTOOL = 276,
+            COLPIC_TRIM_RELOAD = 277,
+            COLPIC_MOUSE_DRAW = 278,
+            COLPIC_CPHIST = 279,
+            COLPIC_CPHIST_CLR = 280,
+            COLPIC_CPHIST_DEL = 281,
+            COLPIC_CPHIST_RGB = 282,
+            COLPIC_CPHIST_HEX = 283,
+            COLPIC_CPTOOL_SET = 284,
+            COLPIC_DRAWTOOL_CLOSE = 285,
+            COLPIC_DRAWTOOL_TITLE = 286,
+            COLPIC_RULER = 291,
+            COLPIC_LOUPE = 292
+        }
+
+        public enum FUNC_TYPE {
+            OPEN_SYSFOLDER = 3,
+            SEPA = 10
+        }
+
+        public const int CAP_TYPE_SPUIT = 271;
+        public const int CAP_TYPE_CROP = 272;
+        public const int CAP_TYPE_PTOOL = 276;
+        public const int DRAW_MODE_NONE = 0;
+        public const int DRAW_MODE_PEN = 1;
+        public const int DRAW_MODE_REDRAW = 2;
+        public const int DRAW_MODE_MASK_RECT = 7;
+        public const int DRAW_MODE_MASK_ELLIPSE = 8;
+        public const int DRAW_TOOL_PEN = 0;
+
         public class SetCupPrm {
             public int Cuptype = 0;
             public bool Replay = false;

@@ -10,9 +10,29 @@ namespace CLaunch2.Item
    /// </summary>
    public class DrawItem : FuncItem
    {
-      public enum DrawMode { 無し = 0, ペン線 = 1, ペン丸 = 2, 枠線 = 3, 枠 = 4, 楕円線 = 5, 楕円 = 6, マスキング線 = 7, マスキング = 8 }
-      public enum DrawTool { ペン = 0 }
-      public enum LineTool { 直線 = 0 }
+      public enum DrawMode
+      {
+         無し = 0,
+         ペン線 = 1,
+         ペン丸 = 2,
+         枠線 = 3,
+         枠 = 4,
+         楕円線 = 5,
+         楕円 = 6,
+         マスキング線 = 7,
+         マスキング = 8
+      }
+
+      public enum DrawTool
+      {
+         ペン = 0
+      }
+
+      public enum LineTool
+      {
+         直線 = 0
+      }
+
       /// <summary>
       /// The contract the drawing surface offers to the toolbar items. DrawMode uses the same
       /// numbers as ImgDrawing.DrawMode, plus 0 for selection and 9 for trimming. DrawTool is 0 for

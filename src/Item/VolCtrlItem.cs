@@ -11,7 +11,6 @@ namespace CLaunch2.Item
 	/// </summary>
 	public class VolCtrlItem : FuncItem
 	{
-		public const int TP_VOLPMENU = 181, TP_VOLTRACKNUM = 182, TP_VOLTRACKBKG = 183, TP_VOLTEXT = 184, TP_VOLTRACKPICNUM = 185, TP_VOLPIC = 186, TP_AUDDEVSEL = 187, TP_SNDPROP = 188;
 		public override Point MenuOpenPoint
 		{
 			get
@@ -22,6 +21,15 @@ namespace CLaunch2.Item
 		}
 
 		#region プロパティ
+		public const int TP_VOLPMENU = 181;
+		public const int TP_VOLTRACKNUM = 182;
+		public const int TP_VOLTRACKBKG = 183;
+		public const int TP_VOLTEXT = 184;
+		public const int TP_VOLTRACKPICNUM = 185;
+		public const int TP_VOLPIC = 186;
+		public const int TP_AUDDEVSEL = 187;
+		public const int TP_SNDPROP = 188;
+
 		/// <summary>
 		/// Mute and volume are static so every volume item, button and menu part shows the same
 		/// state; refreshed from the system when the menu list is built.
