@@ -70,8 +70,6 @@ namespace CLaunch2
 
         private System.Windows.Forms.ComboBox CmbAct;
 
-        private System.Windows.Forms.Button BtnTest;
-
         private System.Windows.Forms.TextBox TbxActPath;
 
         private System.Windows.Forms.Button BtnActPath;
@@ -342,17 +340,6 @@ namespace CLaunch2
             TbxActPath.Text = fi.FullName;
         }
 
-        /// <summary>
-        /// テストボタンクリック
-        /// </summary>
-        private void BtnTest_Click(object sender, EventArgs e)
-        {
-            // The test runs on a temporary copy, so the edited alarm is untouched until OK.
-            var al = new AlarmItem.Alarm();
-            GetEnv(al);
-            al.Action();
-        }
-
         #endregion
 
         /// <summary>
@@ -401,7 +388,6 @@ namespace CLaunch2
             this.label3 = new System.Windows.Forms.Label();
             this.PnlAct = new System.Windows.Forms.Panel();
             this.CmbAct = new System.Windows.Forms.ComboBox();
-            this.BtnTest = new System.Windows.Forms.Button();
             this.TbxActPath = new System.Windows.Forms.TextBox();
             this.BtnActPath = new System.Windows.Forms.Button();
             this.LblActPath = new System.Windows.Forms.Label();
@@ -703,7 +689,6 @@ namespace CLaunch2
             // 
             this.PnlAct.Controls.Add(this.BtnActPath);
             this.PnlAct.Controls.Add(this.TbxActPath);
-            this.PnlAct.Controls.Add(this.BtnTest);
             this.PnlAct.Controls.Add(this.CmbAct);
             this.PnlAct.Location = new System.Drawing.Point(100, 130);
             this.PnlAct.Name = "PnlAct";
@@ -719,16 +704,6 @@ namespace CLaunch2
             this.CmbAct.Size = new System.Drawing.Size(200, 20);
             this.CmbAct.TabIndex = 0;
             this.CmbAct.SelectedIndexChanged += new System.EventHandler(this.CmbAct_SelectedIndexChanged);
-            // 
-            // BtnTest
-            // 
-            this.BtnTest.Location = new System.Drawing.Point(205, 0);
-            this.BtnTest.Name = "BtnTest";
-            this.BtnTest.Size = new System.Drawing.Size(60, 20);
-            this.BtnTest.TabIndex = 1;
-            this.BtnTest.Text = "テスト";
-            this.BtnTest.UseVisualStyleBackColor = true;
-            this.BtnTest.Click += new System.EventHandler(this.BtnTest_Click);
             // 
             // TbxActPath
             // 

@@ -30,10 +30,6 @@ namespace CLaunch2
 
         private bool _IsSetup;
 
-        // ポート番号の提案に使う直前のプロトコルとSSL
-        private int _PrevPrt;
-        private bool _PrevSsl;
-
         private int Prt { get { return RdoImap.Checked ? 1 : 0; } }
 
         public DlgMailAcc()
@@ -65,8 +61,6 @@ namespace CLaunch2
             ChkApop.Checked   = ma.Apop;
             ChkSsl.Checked    = ma.Ssl;
 
-            _PrevPrt = Prt;
-            _PrevSsl = ChkSsl.Checked;
             SetEnable();
 
             _IsSetup = false;
@@ -96,18 +90,6 @@ namespace CLaunch2
         }
 
         /// <summary>
-        /// 標準ポート番号
-        /// </summary>
-        private static int DefaultPort(int prt, bool ssl)
-        {
-            if (prt == 1)
-            {
-                return ssl ? 993 : 143;
-            }
-            return ssl ? 995 : 110;
-        }
-
-        /// <summary>
         /// 使用可能切替
         /// </summary>
         private void SetEnable()
@@ -134,15 +116,6 @@ namespace CLaunch2
             {
                 return;
             }
-
-            // The port follows the protocol only while it still holds the standard port of the
-            // previous choice, so a port typed by the user is kept.
-            if ((int)NudPort.Value == DefaultPort(_PrevPrt, _PrevSsl))
-            {
-                NudPort.Value = DefaultPort(Prt, ChkSsl.Checked);
-            }
-            _PrevPrt = Prt;
-            _PrevSsl = ChkSsl.Checked;
 
             SetEnable();
         }

@@ -223,9 +223,7 @@ namespace CLaunch2
 			FontListItem fi = LbxFont.SelectedItem as FontListItem;
 			float sz = InputSize;
 
-			// OK is only offered for a family, size and style that make a real font, so the
-			// result never falls back to a substitute.
-			bool ok = (fi != null && sz > 0f && fi.Family.IsStyleAvailable(InputStyle));
+			bool ok = (fi != null && sz > 0f);
 			BtnOk.Enabled = ok;
 
 			// Only the preview font made here is disposed, never the shared dialog font.
@@ -233,17 +231,17 @@ namespace CLaunch2
 			_PreviewFont = null;
 			if (ok)
 			{
-				_PreviewFont = new Font(fi.Family, sz, InputStyle);
-				LblPreview.Font = _PreviewFont;
-				LblPreview.ForeColor = SystemColors.ControlText;
-				LblPreview.Text = "AaBbYyZz 0123 あいうえお アイウエオ 永字";
+				// A style the family lacks has no font to show; the dialog font stands in.
+				try
+				{
+					_PreviewFont = new Font(fi.Family, sz, InputStyle);
+				}
+				catch (ArgumentException)
+				{
+				}
 			}
-			else
-			{
-				LblPreview.Font = Util.DLG_FONT;
-				LblPreview.ForeColor = Color.Red;
-				LblPreview.Text = (fi != null && sz > 0f) ? "このフォントは指定したスタイルで使用できません" : "フォントとサイズを指定してください";
-			}
+			LblPreview.Font = _PreviewFont ?? Util.DLG_FONT;
+			LblPreview.Text = "AaBbYyZz 0123 あいうえお アイウエオ 永字";
 			if (old != null)
 			{
 				old.Dispose();

@@ -101,15 +101,11 @@ namespace CLaunch2
             {
                 return def;
             }
-            switch (s.Trim().ToLowerInvariant())
+            switch (s.Trim())
             {
                 case "1":
-                case "true":
-                case "on":
                     return true;
                 case "0":
-                case "false":
-                case "off":
                     return false;
             }
             return def;
@@ -158,11 +154,8 @@ namespace CLaunch2
             {
                 return def;
             }
-            s = s.Trim();
             DateTime val;
-            if (DateTime.TryParseExact(s, DTM_FORMAT, Inv, DateTimeStyles.None, out val) ||
-                DateTime.TryParse(s, Inv, DateTimeStyles.None, out val) ||
-                DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out val))
+            if (DateTime.TryParseExact(s, DTM_FORMAT, Inv, DateTimeStyles.None, out val))
             {
                 return val;
             }
@@ -186,38 +179,17 @@ namespace CLaunch2
                 return Color.Empty;
             }
 
-            // #RRGGBB / #AARRGGBB（# 省略可）
-            string hex = s.StartsWith("#") ? s.Substring(1) : s;
+            // #RRGGBB / #AARRGGBB
+            string hex = s.Substring(1);
             uint argb;
-            if ((hex.Length == 6 || hex.Length == 8) &&
-                uint.TryParse(hex, NumberStyles.AllowHexSpecifier, Inv, out argb) &&
-                (s.StartsWith("#") || !IsDigits(hex)))
+            if (s.StartsWith("#") && (hex.Length == 6 || hex.Length == 8) &&
+                uint.TryParse(hex, NumberStyles.AllowHexSpecifier, Inv, out argb))
             {
                 if (hex.Length == 6)
                 {
                     argb |= 0xFF000000;
                 }
                 return Color.FromArgb(unchecked((int)argb));
-            }
-            // ToArgb の10進値
-            int ival;
-            if (int.TryParse(s, NumberStyles.Integer, Inv, out ival))
-            {
-                return Color.FromArgb(ival);
-            }
-            // r,g,b
-            string[] parts = s.Split(',');
-            if (parts.Length == 3)
-            {
-                int r, g, b;
-                if (int.TryParse(parts[0].Trim(), NumberStyles.Integer, Inv, out r) &&
-                    int.TryParse(parts[1].Trim(), NumberStyles.Integer, Inv, out g) &&
-                    int.TryParse(parts[2].Trim(), NumberStyles.Integer, Inv, out b) &&
-                    0 <= r && r <= 255 && 0 <= g && g <= 255 && 0 <= b && b <= 255)
-                {
-                    return Color.FromArgb(r, g, b);
-                }
-                return def;
             }
             // 色名
             Color col = Color.FromName(s);
@@ -226,18 +198,6 @@ namespace CLaunch2
                 return col;
             }
             return def;
-        }
-
-        private static bool IsDigits(string s)
-        {
-            foreach (char c in s)
-            {
-                if (c < '0' || '9' < c)
-                {
-                    return false;
-                }
-            }
-            return true;
         }
 
         #endregion

@@ -209,35 +209,6 @@ namespace CLaunch2.Item
 				}
 			}
 
-			/// <summary>
-			/// 次に鳴る時刻 (無い場合 DateTime.MinValue)
-			/// </summary>
-			public DateTime NextDtm(DateTime from)
-			{
-				DateTime st = TruncMin(from).AddMinutes(1);
-				if (TimeId == TM_TIME) {
-					for (int d = 0; d <= 366; d++) {
-						DateTime c = st.Date.AddDays(d).AddHours(Hour).AddMinutes(Min);
-						if (c >= st && ChkDay(c)) {
-							return c;
-						}
-					}
-				} else if (TimeId == TM_SPAN && SpanMin > 0) {
-					DateTime bs = (_BaseDtm == DateTime.MinValue) ? TruncMin(from) : _BaseDtm;
-					long k = Math.Max(1, (long)Math.Ceiling((st - bs).TotalMinutes / SpanMin));
-					for (int i = 0; i < 10000; i++) {
-						DateTime c = bs.AddMinutes((k + i) * SpanMin);
-						if (ChkDay(c)) {
-							return c;
-						}
-						if (DayId == DAY_DATE && c.Date > Date.Date) {
-							break;
-						}
-					}
-				}
-				return DateTime.MinValue;
-			}
-
 			private static DateTime TruncMin(DateTime dtm)
 			{
 				return new DateTime(dtm.Year, dtm.Month, dtm.Day, dtm.Hour, dtm.Minute, 0);
@@ -546,25 +517,9 @@ namespace CLaunch2.Item
 			}
 			switch (Type) {
 				case 108:
-					if (sb.Length > 0) sb.Append("\r\n");
 					if (IsCdtRun) {
+						if (sb.Length > 0) sb.Append("\r\n");
 						sb.Append("タイマー 残り ").Append(CdtLeftStr());
-					} else {
-						DateTime next = DateTime.MinValue;
-						if (CEnv.AlarmList != null) {
-							foreach (Alarm al in CEnv.AlarmList) {
-								if (!al.Chk) continue;
-								DateTime nd = al.NextDtm(DateTime.Now);
-								if (nd != DateTime.MinValue && (next == DateTime.MinValue || nd < next)) {
-									next = nd;
-								}
-							}
-						}
-						if (next != DateTime.MinValue) {
-							sb.Append("次のアラーム ").Append(next.ToString(Util.DTM_FMT_YMDD)).Append(next.ToString(" HH:mm"));
-						} else {
-							sb.Append("アラームはありません");
-						}
 					}
 					break;
 				case TP_ALMCHK:

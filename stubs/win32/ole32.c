@@ -133,50 +133,26 @@ static Obj drop_helper = { dth_vt, &IID_IDropTargetHelper, 1 };
 
 static float master = 0.5f;
 static BOOL muted = 0;
-#define CHANNELS 2
-#define DB_MIN (-65.25f)
-#define DB_MAX 0.0f
 
-/* IAudioEndpointVolume; the dB level maps linearly onto the 0..1 level */
-static HRESULT vol_Register(Obj *o, void *notify) { return notify ? S_OK : E_POINTER; }
-static HRESULT vol_GetChannelCount(Obj *o, uint32_t *n) { if (!n) return E_POINTER; *n = CHANNELS; return S_OK; }
+/* IAudioEndpointVolume: the 0..1 master level and the mute flag */
 static HRESULT vol_SetScalar(Obj *o, float f, const GUID *ctx)
 {
     if (!(f >= 0.0f && f <= 1.0f)) return E_INVALIDARG;
     master = f;
     return S_OK;
 }
-static HRESULT vol_SetDB(Obj *o, float db, const GUID *ctx)
-{
-    if (!(db >= DB_MIN && db <= DB_MAX)) return E_INVALIDARG;
-    master = (db - DB_MIN) / (DB_MAX - DB_MIN);
-    return S_OK;
-}
-static HRESULT vol_GetDB(Obj *o, float *db) { if (!db) return E_POINTER; *db = DB_MIN + master * (DB_MAX - DB_MIN); return S_OK; }
 static HRESULT vol_GetScalar(Obj *o, float *f) { if (!f) return E_POINTER; *f = master; return S_OK; }
-static HRESULT vol_SetChDB(Obj *o, uint32_t ch, float db, const GUID *ctx) { return ch < CHANNELS ? vol_SetDB(o, db, ctx) : E_INVALIDARG; }
-static HRESULT vol_SetChScalar(Obj *o, uint32_t ch, float f, const GUID *ctx) { return ch < CHANNELS ? vol_SetScalar(o, f, ctx) : E_INVALIDARG; }
-static HRESULT vol_GetChDB(Obj *o, uint32_t ch, float *db) { return ch < CHANNELS ? vol_GetDB(o, db) : E_INVALIDARG; }
-static HRESULT vol_GetChScalar(Obj *o, uint32_t ch, float *f) { return ch < CHANNELS ? vol_GetScalar(o, f) : E_INVALIDARG; }
 static HRESULT vol_SetMute(Obj *o, BOOL m, const GUID *ctx) { muted = m ? 1 : 0; return S_OK; }
 static HRESULT vol_GetMute(Obj *o, BOOL *m) { if (!m) return E_POINTER; *m = muted; return S_OK; }
 static void *vol_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    vol_Register, vol_Register, vol_GetChannelCount,
-    vol_SetDB, vol_SetScalar, vol_GetDB, vol_GetScalar,
-    vol_SetChDB, vol_SetChScalar, vol_GetChDB, vol_GetChScalar,
+    not_impl, not_impl, not_impl,                /* Register/UnregisterControlChangeNotify, GetChannelCount */
+    not_impl, vol_SetScalar, not_impl, vol_GetScalar,   /* master level in dB and 0..1 */
+    not_impl, not_impl, not_impl, not_impl,      /* channel levels */
     vol_SetMute, vol_GetMute,
     not_impl, not_impl, not_impl, not_impl, not_impl };  /* step info/up/down, hardware support, range */
 static Obj volume = { vol_vt, &IID_IAudioEndpointVolume, 1 };
 
 /* IPropertyStore, read-only, with the friendly name */
-static HRESULT ps_GetCount(Obj *o, uint32_t *n) { if (!n) return E_POINTER; *n = 1; return S_OK; }
-static HRESULT ps_GetAt(Obj *o, uint32_t i, PROPERTYKEY *key)
-{
-    if (!key) return E_POINTER;
-    if (i != 0) return E_INVALIDARG;
-    *key = PKEY_Device_FriendlyName;
-    return S_OK;
-}
 static HRESULT ps_GetValue(Obj *o, const PROPERTYKEY *key, PROPVARIANT *pv)
 {
     if (!key || !pv) return E_POINTER;
@@ -190,7 +166,7 @@ static HRESULT ps_GetValue(Obj *o, const PROPERTYKEY *key, PROPVARIANT *pv)
 static HRESULT ps_SetValue(Obj *o, const PROPERTYKEY *key, const PROPVARIANT *pv) { return STG_E_ACCESSDENIED; }
 static HRESULT ps_Commit(Obj *o) { return STG_E_ACCESSDENIED; }
 static void *ps_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    ps_GetCount, ps_GetAt, ps_GetValue, ps_SetValue, ps_Commit };
+    not_impl, not_impl, ps_GetValue, ps_SetValue, ps_Commit };   /* GetCount, GetAt */
 static Obj props = { ps_vt, &IID_IPropertyStore, 1 };
 
 /* IMMDevice */
@@ -208,9 +184,8 @@ static HRESULT dev_GetId(Obj *o, uint16_t **id)
     if (!id) return E_POINTER;
     return (*id = co_wstr(DEVICE_ID)) ? S_OK : E_OUTOFMEMORY;
 }
-static HRESULT dev_GetState(Obj *o, uint32_t *st) { if (!st) return E_POINTER; *st = 1; return S_OK; }  /* ACTIVE */
 static void *dev_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    dev_Activate, dev_OpenPropertyStore, dev_GetId, dev_GetState };
+    dev_Activate, dev_OpenPropertyStore, dev_GetId, not_impl };   /* GetState */
 static Obj device = { dev_vt, &IID_IMMDevice, 1 };
 
 /* IMMDeviceCollection: one with the endpoint, one empty */
@@ -243,16 +218,9 @@ static HRESULT en_GetDefaultAudioEndpoint(Obj *o, int32_t flow, int32_t role, vo
     if (flow != 0) return E_NOTFOUND;   /* no capture device */
     return give(&device, ppv);
 }
-static HRESULT en_GetDevice(Obj *o, const uint16_t *id, void **ppv)
-{
-    if (!ppv) return E_POINTER;
-    *ppv = 0;
-    if (!wstr_eq_ascii(id, DEVICE_ID)) return E_NOTFOUND;
-    return give(&device, ppv);
-}
-static HRESULT en_Notify(Obj *o, void *client) { return client ? S_OK : E_POINTER; }
 static void *en_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    en_EnumAudioEndpoints, en_GetDefaultAudioEndpoint, en_GetDevice, en_Notify, en_Notify };
+    en_EnumAudioEndpoints, en_GetDefaultAudioEndpoint,
+    not_impl, not_impl, not_impl };              /* GetDevice, Register/UnregisterEndpointNotificationCallback */
 static Obj enumerator = { en_vt, &IID_IMMDeviceEnumerator, 1 };
 
 /* IPolicyConfig: only the default endpoint can be set, to the one endpoint there is */
