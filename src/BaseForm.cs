@@ -183,8 +183,9 @@ namespace CLaunch2
 
                 case WM_FORCEFOREGROUND:
                     Util.SetForceForegroundWindow(m.HWnd);
-                    // Returns without base handling because this private message is consumed here.
-                    return;
+                    // Passed on to base: Mono's own mouse-enter message has this number too, and
+                    // its Control raises MouseEnter from it (on Windows base does nothing).
+                    break;
 
                 case Util.WM_WINDOWPOSCHANGING:
                     if (_BottomMost)

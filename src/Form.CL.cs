@@ -444,7 +444,9 @@ namespace CLaunch2
                 // to this window. The form is forced to the foreground first, because a window in
                 // the background cannot take focus on its own.
                 case 0x401:
-                    Util.SetForceForegroundWindow(m.HWnd);
+                    // BaseForm forces the foreground, and passes on Mono's mouse-enter message of the
+                    // same number.
+                    base.WndProc( ref m );
                     if ((int)m.LParam == 1)
                     {
                         CmdShowTbox();

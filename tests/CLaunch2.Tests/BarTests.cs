@@ -146,6 +146,30 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(f); }
 		}
 
+		// The cursor on the side-hidden, faded bar brings it back (Mono raises MouseEnter from its
+		// own WM_USER+1, which the bar's WndProc must pass on).
+		[Fact]
+		public void CursorOnSideHiddenBarBringsItBack()
+		{
+			Ui.CleanEnv();
+			var f = Ui.StartForm();
+			try {
+				Ui.Run(() => {
+					Cursor.Position = new Point(900, 700);
+					f.CEnv.Xpos = 300; f.CEnv.Ypos = Screen.PrimaryScreen.WorkingArea.Top;
+					f.CEnv.SideAct = (int)CLaunchEnv.SideActList.Hide;
+					f.CEnv.OpacityWnd = true; f.CEnv.OpacityVal = 0.5;
+					f.Init(true);
+				});
+				Ui.Pump(2000);
+				Assert.Equal(2, Ui.Run(() => f.Height));
+				Ui.Run(() => Cursor.Position = new Point(f.Left + 20, f.Top));
+				Ui.Pump(500);
+				Assert.True(Ui.Run(() => f.Height) > 2);
+				Assert.Equal(1.0, Ui.Run(() => f.Opacity), 2);
+			} finally { Ui.Exit(f); }
+		}
+
 		// Tray icon: left button opens the launcher menu, right button the settings menu.
 		[Fact]
 		public void TrayIconOpensLauncherAndSettingsMenus()
