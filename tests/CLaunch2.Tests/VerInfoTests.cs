@@ -59,15 +59,15 @@ namespace CLaunch2.Tests
 				Assert.Equal(new[] { "0", Util.CL2_VER, "VerInfoTests.Notice", "", "one two three" }, n.Where((c, i) => i != 1));
 				Assert.Matches(@"^\d{4}/\d\d/\d\d \d\d:\d\d:\d\d$", n[1]);
 
+				// The dialog's own update check starts 1 s after it opens and logs that its server
+				// can't be reached; it is let end before the log is cleared.
+				for (int i = 0; i < 100 && !File.ReadAllText(log).Contains("Util.ChkNewVer"); i++) Ui.Pump(100);
 				Ui.Run(() => dlg.BeginInvoke((Action)(() => BarTests.Get<Button>(dlg, "BtnClsLog").PerformClick())));
 				Ui.Pump(300);
 				Ui.Run(() => BarTests.Get<Button>(Application.OpenForms.OfType<MsgBox>().First(), "BtnYes").PerformClick());
 				Ui.Pump(100);
 				Assert.False(File.Exists(log));
 				Assert.Equal(0, Ui.Run(() => lv.Items.Count));
-				// The dialog's own update check starts 1 s after it opens; it is let start here, so
-				// that it can't meet another test's server.
-				Ui.Pump(1200);
 				Close(dlg);
 			} finally { Ui.Exit(f); }
 		}
