@@ -95,8 +95,8 @@ namespace CLaunch2.Item
                         CMemo.MemoDt.WndMode = 1;
                     // Setting WndMode alone only changes the data. SetWndMode is needed to change
                     // the window's stacking.
-                    CMemo.MemoDt.SaveFlag = true;
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
+                    CMemo.MemoDt.SaveFlag = true;
                     break;
                 case 224:
                     if (CMemo == null) return false;
@@ -104,8 +104,8 @@ namespace CLaunch2.Item
                         CMemo.MemoDt.WndMode = 0;
                     else
                         CMemo.MemoDt.WndMode = 2;
-                    CMemo.MemoDt.SaveFlag = true;
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
+                    CMemo.MemoDt.SaveFlag = true;
                     break;
                 case 221:
                     if (CMemo == null) return false;
