@@ -35,7 +35,6 @@ typedef struct { uint16_t vt, r1, r2, r3; void *p; void *p2; } PROPVARIANT;
 #define E_OUTOFMEMORY        ((HRESULT)0x8007000E)
 #define E_INVALIDARG         ((HRESULT)0x80070057)
 #define E_NOTFOUND           ((HRESULT)0x80070490)
-#define STG_E_ACCESSDENIED   ((HRESULT)0x80030005)
 #define DISP_E_BADVARTYPE    ((HRESULT)0x80020008)
 #define CLASS_E_NOAGGREGATION ((HRESULT)0x80040110)
 #define REGDB_E_CLASSNOTREG  ((HRESULT)0x80040154)
@@ -122,9 +121,8 @@ static HRESULT dth_DragEnter(Obj *o, void *hwnd, void *data, void *pt, uint32_t 
 static HRESULT dth_DragLeave(Obj *o) { return S_OK; }
 static HRESULT dth_DragOver(Obj *o, void *pt, uint32_t effect) { return S_OK; }
 static HRESULT dth_Drop(Obj *o, void *data, void *pt, uint32_t effect) { return S_OK; }
-static HRESULT dth_Show(Obj *o, BOOL show) { return S_OK; }
 static void *dth_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    dth_DragEnter, dth_DragLeave, dth_DragOver, dth_Drop, dth_Show };
+    dth_DragEnter, dth_DragLeave, dth_DragOver, dth_Drop, not_impl };   /* Show */
 static Obj drop_helper = { dth_vt, &IID_IDropTargetHelper, 1 };
 
 /* ---- the stand-in render endpoint ---- */
@@ -163,10 +161,8 @@ static HRESULT ps_GetValue(Obj *o, const PROPERTYKEY *key, PROPVARIANT *pv)
     }
     return S_OK;
 }
-static HRESULT ps_SetValue(Obj *o, const PROPERTYKEY *key, const PROPVARIANT *pv) { return STG_E_ACCESSDENIED; }
-static HRESULT ps_Commit(Obj *o) { return STG_E_ACCESSDENIED; }
 static void *ps_vt[] = { obj_QueryInterface, obj_AddRef, obj_Release,
-    not_impl, not_impl, ps_GetValue, ps_SetValue, ps_Commit };   /* GetCount, GetAt */
+    not_impl, not_impl, ps_GetValue, not_impl, not_impl };   /* GetCount, GetAt; SetValue, Commit */
 static Obj props = { ps_vt, &IID_IPropertyStore, 1 };
 
 /* IMMDevice */
