@@ -124,6 +124,11 @@ namespace CLaunch2 {
         private Hashtable _htCalMemoList = new Hashtable();
 
         /// <summary>
+        /// 読み込みに失敗したメモファイル 上書きしない
+        /// </summary>
+        private HashSet<string> _UnreadCalMemo = new HashSet<string>();
+
+        /// <summary>
         /// 外部カレンダー保存フォルダ
         /// </summary>
         private string _CalFld = "";
@@ -1880,6 +1885,7 @@ namespace CLaunch2 {
         /// </summary>
         public List<CalMemo> ReadCalMemo(string filepath) {
             List<CalMemo> result = new List<CalMemo>();
+            _UnreadCalMemo.Remove(filepath);
             try {
                 // A missing file gives an empty list. A file that cannot be read is logged and
                 // gives whatever was read before the error.
@@ -1909,6 +1915,7 @@ namespace CLaunch2 {
                 return result;
             }
             catch (Exception e) {
+                _UnreadCalMemo.Add(filepath);
                 Util.WriteErr(this.GetType().Name + "." + MethodBase.GetCurrentMethod().Name, e);
             }
             return result;
@@ -1924,6 +1931,7 @@ namespace CLaunch2 {
         public bool WriteCalMemo(DateTime dtm, string filnm) {
             List<CalMemo> memoList = GeMemoList(dtm, filnm);
             string filepath = Path.Combine(CLaunchEnv.Path_Cal, filnm);
+            if (_UnreadCalMemo.Contains(filepath)) return false;
             return WriteCalMemo(filepath, memoList);
         }
 
