@@ -3827,20 +3827,29 @@ namespace CLaunch2 {
 				// Shift+Left/Right moves the selection end by one character; without Shift,
 				// Left/Right switch pages.
 				if (e.Shift && EditMode == false && _TextSelectionStart != -1) {
-					if (_TextSelectionEnd != -1) {
+					if (_TextSelectionEnd == -1) {
+						_TextSelectionEnd = _ListMemoChar.Count - 1;
+					}
+					if (_TextSelectionEnd > 0) {
 						_TextSelectionEnd--;
 					}
-					InvalidateRect(_TextSelectionStart, _TextSelectionEnd);
+					if (_TextSelectionEnd != -1) {
+						InvalidateRect(_TextSelectionStart, _TextSelectionEnd);
+					}
 				} else if (_EditMode == false && e.Shift == false) {
 					SelectPage(_MemoDt.CurPageId - 1);
 				}
 				break;
 			case Keys.Right:
 				if (e.Shift && EditMode == false && _TextSelectionStart != -1) {
-					if (_TextSelectionEnd != -1) {
+					if (_TextSelectionEnd == -1) {
+						_TextSelectionEnd = _ListMemoChar.Count - 1;
+					} else if (_TextSelectionEnd < _ListMemoChar.Count - 1) {
 						_TextSelectionEnd++;
 					}
-					InvalidateRect(_TextSelectionStart, _TextSelectionEnd);
+					if (_TextSelectionEnd != -1) {
+						InvalidateRect(_TextSelectionStart, _TextSelectionEnd);
+					}
 				} else if (_EditMode == false && e.Shift == false) {
 					SelectPage(_MemoDt.CurPageId + 1);
 				}

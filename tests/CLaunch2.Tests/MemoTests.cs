@@ -123,6 +123,14 @@ namespace CLaunch2.Tests
 				Assert.Equal("see http://127.0.0.1/x", Ui.Run(() => Clipboard.GetText()));
 				Ui.Run(() => Exec(f, cm, 212, new CLaunchMemo.MemoParts(211, "http://127.0.0.1/x")));
 				Assert.Equal("http://127.0.0.1/x", Ui.Run(() => Clipboard.GetText()));
+				// Ctrl+A leaves the selection's end open; Shift+Right and Shift+Left then move it
+				// from the last character, and Ctrl+C copies the selection.
+				Ui.Pump(100);
+				Ui.Run(() => {
+					foreach (var k in new[] { Keys.Control | Keys.A, Keys.Shift | Keys.Right, Keys.Shift | Keys.Left, Keys.Control | Keys.C })
+						Call(cm, "CLaunchMemo_PreviewKeyDown", cm, new PreviewKeyDownEventArgs(k));
+				});
+				Assert.Equal("see http://127.0.0.1/", Ui.Run(() => Clipboard.GetText()));
 			} finally { Ui.Exit(f); }
 		}
 
