@@ -295,9 +295,9 @@ namespace CLaunch2
 				{
 					using (Graphics g = Graphics.FromImage(bsrc))
 					{
-						// The cursor bitmap is placed with ImgToClient, the same mapping Paint
-						// uses, so the saved image shows the cursor where it appeared on screen.
-						Rectangle rc1 = ImgToClient(new Rectangle(_PtCursor.X, _PtCursor.Y, _BmpCursor.Width, _BmpCursor.Height));
+						// The cursor bitmap is placed at its image position, which Paint maps with
+						// ImgToClient, so the saved image shows the cursor where it appeared on screen.
+						Rectangle rc1 = new Rectangle(_PtCursor.X, _PtCursor.Y, _BmpCursor.Width, _BmpCursor.Height);
 						g.DrawImage(_BmpCursor, rc1, new Rectangle(0, 0, _BmpCursor.Width, _BmpCursor.Height), GraphicsUnit.Pixel);
 					}
 				}
