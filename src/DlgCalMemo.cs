@@ -150,6 +150,7 @@ namespace CLaunch2 {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void DlgCalMemo_FormClosing( object sender, FormClosingEventArgs e ) {
+            GetMemo( _CurDate );
             bool bFlg = false;
             // Each value is the first date seen in a month whose memos changed; the month is
             // written once here, and the calendar is repainted only if at least one month was

@@ -151,6 +151,36 @@ namespace CLaunch2.Tests
 			}
 		}
 
+		// Closing DlgCalMemo with its window close keeps the open day's edit; a month whose file
+		// can't be read is left as it is, not written over with the edit.
+		[Fact]
+		public void DayMemoKeptOnWindowCloseAndUnreadableMonthLeft()
+		{
+			var f = StartWithCalendar();
+			var next = DateTime.Today.AddMonths(1);
+			var bad = Path.Combine(Ui.EnvDir, "cal", next.ToString("yyyyMM") + ".xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(bad));
+			File.WriteAllText(bad, "<cal><memo");
+			try {
+				var cal = Ui.Run(() => f.Calendar);
+				var day = Today(cal);
+				Ui.Run(() => Get<System.Collections.Hashtable>(cal, "_htCalMemoList").Clear());
+				Ui.Run(() => new FuncItem(f, 166, "") { Tag = day }.ExecL(Point.Empty));
+				var dlg = Ui.Run(() => Get<DlgCalMemo>(cal, "_DlgCalMemo"));
+				Ui.Run(() => {
+					Get<DateTimePicker>(dlg, "DtpDate").Value = next;
+					Get<TextBox>(dlg, "TbxMemo").Text = "lunch";
+					Get<DateTimePicker>(dlg, "DtpDate").Value = DateTime.Today;
+					Get<TextBox>(dlg, "TbxMemo").Text = "dentist";
+					dlg.Close();
+				});
+				Assert.Equal("<cal><memo", File.ReadAllText(bad));
+				Assert.Contains("dentist", File.ReadAllText(Path.Combine(Ui.EnvDir, "cal", DateTime.Today.ToString("yyyyMM") + ".xml")));
+			} finally {
+				Ui.Exit(f);
+			}
+		}
+
 		// Functions 167/168 download the iCal feeds from the set URLs (here a local HTTP server);
 		// the events land on their days; the URLs are kept encrypted in claunch.xml.
 		[Fact]
