@@ -224,9 +224,10 @@ namespace CLaunch2
 			
 			//ファイラコンボボックス初期化
 			this.CmbPrm.Items.Clear();
-			// The designer's option list is replaced with these two entries.
+			// The designer's option list is replaced with these three entries.
 			this.CmbPrm.Items.Add("サブメニューに展開");
 			this.CmbPrm.Items.Add("このフォルダを開く");
+			this.CmbPrm.Items.Add("エクスプローラ風に使う");
 		}
 		#endregion
 

@@ -278,6 +278,23 @@ namespace CLaunch2.Tests
 			finally { Ui.Exit(f); }
 		}
 
+		// A folder item used explorer-style (type 4) opens in the item dialog and keeps its type.
+		[Fact]
+		public void ExplorerStyleFolderItemInDialog()
+		{
+			var f = Start(Itm(4, "dir", "/tmp"));
+			try
+			{
+				bool shown = false;
+				ClickItem(OpenMain(f), i => i.Name == "dir", MouseButtons.Right);
+				Answer<DlgItem>(d => { shown = true; Ok(d); });
+				ClickItem(Ui.Run(() => f.RMenu), i => i.Type == 146);
+				Assert.True(shown);
+				Assert.Equal(4, Ui.Run(() => f.CEnv.ItemList[0].Type));
+			}
+			finally { Ui.Exit(f); }
+		}
+
 		// The command :new opens the item dialog for a new item; OK adds it and saves the list.
 		[Fact]
 		public void NewCommandRegistersItem()
