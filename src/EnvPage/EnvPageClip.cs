@@ -244,7 +244,7 @@ namespace CLaunch2.EnvPage
 
 				itm_lst.Add(itm);
 
-				if ((tn.Nodes != null) && (tn.Nodes.Count > 0))
+				if (((tn.Nodes != null) && (tn.Nodes.Count > 0)) || (itm.Type == (int)EClipType.GroupItem))
 				{
 					// A group's child list is replaced with the order of its child nodes,
 					// recursively.

@@ -105,6 +105,27 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(g); }
 		}
 
+		// A group whose phrases were all taken out of the tree is saved empty.
+		[Fact]
+		public void EmptiedGroupLosesItsPhrases()
+		{
+			Ui.CleanEnv();
+			var f = Ui.StartForm();
+			try {
+				Ui.Run(() => f.CEnv.ClipfixList.Add(new ClipItem(f, 921, "grp", "") { ClipList = new List<ClipItem> { new ClipItem(f, 913, "kid", "kid") } }));
+				Assert.True(Ui.Run(() => new ClipItem(f, 96, "", '-').ExecL(Point.Empty)));
+				Ui.Pump(200);
+				var d = Ui.Run(() => Get<DlgEnv>(f, "_DlgEnv"));
+				var pg = Ui.Run(() => Get<Panel>(d, "PnlEnvPage").Controls.OfType<EnvPage.EnvPageClip>().Single(x => x.Visible));
+				Ui.Run(() => {
+					Get<TreeView>(pg, "TvwClipfix").Nodes[0].Nodes[0].Nodes[0].Remove();
+					Get<Button>(d, "BtnOk").PerformClick();
+				});
+				Ui.Pump(200);
+				Assert.Empty(Ui.Run(() => f.CEnv.ClipfixList.Single().ClipList ?? new List<ClipItem>()));
+			} finally { Ui.Exit(f); }
+		}
+
 		// 938 on an image entry (as the clipboard check records one) saves it in the format of the
 		// name the save dialog is given.
 		[Fact]
