@@ -86,8 +86,8 @@ namespace CLaunch2.Item
 				Command = cmd.ToLower();
 			}
 			// For every type but 404, spaces are stripped so typed commands match the case labels.
-			// This throws when cmd is null.
-			if (Type != 404)
+			// A null cmd is left as it is.
+			if (Type != 404 && Command != null)
 			{
 				Command = Command.Replace(" ", "");
 			}
