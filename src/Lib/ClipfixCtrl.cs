@@ -91,9 +91,10 @@ namespace CLaunch2.Lib
                 itm = tn.Tag as CLaunch2.Item.ClipItem;
                 lst.Add(itm);
 
-                // A child list is only assigned when the node has children, so an item whose node
-                // has none keeps whatever ClipList it already held.
-                if (tn.Nodes != null && tn.Nodes.Count > 0)
+                // A child list is assigned when the node has children or is a group, so a group
+                // whose children were all removed gets an empty list.
+                if ((tn.Nodes != null && tn.Nodes.Count > 0)
+                    || (itm != null && itm.Type == (int)CLaunch2.Item.ClipItem.Types.Group))
                 {
                     itm.ClipList = GetTvwClipfix(tn);
                 }
@@ -1101,6 +1102,7 @@ namespace CLaunch2.Lib
             this.CmbClipPasteSp.Name = "CmbClipPasteSp";
             this.CmbClipPasteSp.Size = new System.Drawing.Size(135, 20);
             this.CmbClipPasteSp.TabIndex = 11;
+            this.CmbClipPasteSp.SelectedIndexChanged += new System.EventHandler(this.CmbClipPasteSp_SelectedIndexChanged);
             // 
             // BtnClipPasteSp
             // 
