@@ -28,6 +28,7 @@ namespace CLaunch2
 				// outside the control.
 				r.Inflate(1,1);
 				ControlPaint.DrawBorder(g, r, _BorderColor, ButtonBorderStyle.Solid);
+				g.Dispose();
 			}
 
 			base.WndProc(ref m);
