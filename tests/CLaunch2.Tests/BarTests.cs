@@ -13,7 +13,7 @@ using Xunit;
 
 namespace CLaunch2.Tests
 {
-	// Lifecycle and main bar (jobs section A).
+	// Lifecycle and main bar.
 	public class BarTests
 	{
 		const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;

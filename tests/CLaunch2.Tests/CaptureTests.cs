@@ -9,7 +9,7 @@ using Xunit;
 
 namespace CLaunch2.Tests
 {
-	// Screen capture and colour (jobs N): the capture button's menu, trimming, painting, the spuit,
+	// Screen capture and colour: the capture button's menu, trimming, painting, the spuit,
 	// the colour history, the colour dialog, the ruler and the loupe, on the real Xvfb screen.
 	public class CaptureTests
 	{

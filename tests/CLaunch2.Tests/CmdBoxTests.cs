@@ -10,7 +10,7 @@ using static CLaunch2.Tests.BarTests;
 
 namespace CLaunch2.Tests
 {
-	// Command box (jobs section C).
+	// Command box.
 	public class CmdBoxTests
 	{
 		static TextBox Box(CLaunchForm f) => Get<TextBox>(f, "CmdBox");

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CLaunch2.Tests
 {
-	// Version info / log viewer and the new-version dialog of the update check (jobs section A).
+	// Version info / log viewer and the new-version dialog of the update check.
 	public class VerInfoTests
 	{
 		// The dialog is modal: it is opened from a queued call, so that the test goes on while its
