@@ -69,7 +69,7 @@ namespace CLaunch2 {
 		}
 
 		public enum EnvMemoRecols {
-			MarkerColor = 258,
+			PenColor = 258,
 		}
 
 		// ******************************************************************************
@@ -3701,7 +3701,7 @@ namespace CLaunch2 {
 				color = Util.OpenColorDialog(OwnerForm, Color.Empty);
 			}
 			if (color != Color.Empty) {
-				if (colortype == (int)EnvMemoRecols.MarkerColor) {
+				if (colortype == (int)EnvMemoRecols.PenColor) {
 					PenColor = color;
 				} else {
 					MarkerColor = color;
