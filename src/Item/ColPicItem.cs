@@ -732,8 +732,8 @@ namespace CLaunch2.Item {
                 // メモを作成する
                 if (_ColPicScr.CreateMemo) {
                     CForm.MemoAdd(_ColPicScr.PointToScreen(new Point(_ColPicScr.TrimRect.X, _ColPicScr.TrimRect.Y)), _ColPicScr.BmpTrim);
-                    // This return still runs nothing after the try, but the memo path leaves the
-                    // screen window hidden and still referenced, not closed.
+                    // Nothing after the try runs; ExecTrim closes the screen window after this
+                    // event, and its FormClosed handler clears _ColPicScr.
                     return;
                 }
                 // クリップボードにコピー
