@@ -221,7 +221,7 @@ namespace CLaunch2
             FolderMenu = 11,
             VolCtrl = 13,
             Memo = 14,
-            Calculator = 16,
+            Calendar = 16,
             ColorPicker = 19,
             MoveMPointer = 20,
         }

@@ -1944,7 +1944,7 @@ namespace CLaunch2
 							HotkeyList.Add(itm);
 						}
 					}else if(nd.Name == "hkyclip"){
-						Item.ActionItem itm = new Item.ActionItem(true, (int)CLaunchForm.EnvSet.CltHist, "", "");
+						Item.ActionItem itm = new Item.ActionItem(true, (int)CLaunchForm.EnvSet.ClipHist, "", "");
 						itm.HkMod = doc.GetAttributeInt(nd, "mod");
 						itm.HkKey = doc.GetAttributeInt(nd, "key");
 						if(itm.HkMod != 0){

@@ -866,7 +866,7 @@ namespace CLaunch2
 
         #region SystemInformation
 
-        public void MainChk()
+        public void MailChk()
         {
             if (CEnv.UseMailChk)
             {

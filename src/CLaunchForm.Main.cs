@@ -18,7 +18,7 @@ namespace CLaunch2 {
             File = 3,
             Clipboard = 4,
             ShowWnd = 5,
-            ShowWndMax = 6,
+            ShowWndCmd = 6,
             HideWnd = 7,
             SendKeyCmd = 8,
             SetWindowCtrl = 9,
@@ -38,10 +38,10 @@ namespace CLaunch2 {
 
         public enum EnvSet {
             Active = ActType.ShowWnd,
-            CmdRun = ActType.ShowWndMax,
+            CmdRun = ActType.ShowWndCmd,
             SwitchWin = ActType.HideWnd,
             ListMenu = ActType.BMenuNormal,
-            CltHist = ActType.Clipboard,
+            ClipHist = ActType.Clipboard,
         }
 
         public enum ItemType {
@@ -483,9 +483,9 @@ namespace CLaunch2 {
                         return true;
                     }
                 case (int)ActType.ShowWnd:
-                case (int)ActType.ShowWndMax: {
+                case (int)ActType.ShowWndCmd: {
                         // The show/hide toggle happens only when HideWnd is enabled. The form is
-                        // activated in either case, and ShowWndMax passes true for its second
+                        // activated in either case, and ShowWndCmd passes true for its second
                         // argument.
                         if (CEnv.HideWnd) {
                             if (!Visible) {
@@ -494,7 +494,7 @@ namespace CLaunch2 {
                                 HideWnd();
                             }
                         }
-                        CFormActive(false, acttype == (int)ActType.ShowWndMax);
+                        CFormActive(false, acttype == (int)ActType.ShowWndCmd);
                         return true;
                     }
                 case (int)ActType.HideWnd: {

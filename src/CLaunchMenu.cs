@@ -1168,10 +1168,10 @@ namespace CLaunch2
 
                     if (IsHold == false && IsClipMenu == false)
                     {
-                        Item.BaseItem itm100 = GetItem(144);
-                        if (itm100 != null)
+                        Item.BaseItem holditm = GetItem(144);
+                        if (holditm != null)
                         {
-                            itm100.HoldMenu(this, true);
+                            holditm.HoldMenu(this, true);
                         }
                         HoldMenu(true);
                     }
@@ -2263,10 +2263,10 @@ namespace CLaunch2
             }
             if (IsHold)
             {
-                Item.BaseItem itm100 = GetItem(144);
-                if (itm100 != null)
+                Item.BaseItem holditm = GetItem(144);
+                if (holditm != null)
                 {
-                    itm100.HoldMenu(this, true);
+                    holditm.HoldMenu(this, true);
                 }
             }
         }

@@ -78,7 +78,7 @@ namespace CLaunch2
                     ActType == (int)KeyMouAct.ActTypeList.WndCtrl ||
                     ActType == (int)KeyMouAct.ActTypeList.VolCtrl ||
                     ActType == (int)KeyMouAct.ActTypeList.Memo ||
-                    ActType == (int)KeyMouAct.ActTypeList.Calculator ||
+                    ActType == (int)KeyMouAct.ActTypeList.Calendar ||
                     ActType == (int)KeyMouAct.ActTypeList.ColorPicker ||
                     ActType == (int)KeyMouAct.ActTypeList.MoveMPointer)
                     return OptId;
@@ -131,7 +131,7 @@ namespace CLaunch2
                     ActType == (int)KeyMouAct.ActTypeList.WndCtrl ||
                     ActType == (int)KeyMouAct.ActTypeList.VolCtrl ||
                     ActType == (int)KeyMouAct.ActTypeList.Memo ||
-                    ActType == (int)KeyMouAct.ActTypeList.Calculator ||
+                    ActType == (int)KeyMouAct.ActTypeList.Calendar ||
                     ActType == (int)KeyMouAct.ActTypeList.ColorPicker ||
                     ActType == (int)KeyMouAct.ActTypeList.MoveMPointer)
                 {
@@ -189,7 +189,7 @@ namespace CLaunch2
                 ActType == (int)KeyMouAct.ActTypeList.WndCtrl ||
                 ActType == (int)KeyMouAct.ActTypeList.VolCtrl ||
                 ActType == (int)KeyMouAct.ActTypeList.Memo ||
-                ActType == (int)KeyMouAct.ActTypeList.Calculator ||
+                ActType == (int)KeyMouAct.ActTypeList.Calendar ||
                 ActType == (int)KeyMouAct.ActTypeList.ColorPicker ||
                 ActType == (int)KeyMouAct.ActTypeList.MoveMPointer)
             {
@@ -226,7 +226,7 @@ namespace CLaunch2
                     CmbOptId.Items.AddRange(Util.KM_MEMO_LIST);
                     CmbOptId.SelectedIndex = 0;
                 }
-                else if (ActType == (int)KeyMouAct.ActTypeList.Calculator)
+                else if (ActType == (int)KeyMouAct.ActTypeList.Calendar)
                 {
                     CmbOptId.Items.AddRange(Util.KM_CAL_LIST);
                     CmbOptId.SelectedIndex = 0;

@@ -91,7 +91,7 @@ namespace CLaunch2
                 else
 
                 {
-                    AddLvwItm(new BaseItem(cf, (int)BaseItem.ECOMTYPE.TASKTRAY_APPEARANCE, "環境設定", "", "", ""));
+                    AddLvwItm(new BaseItem(cf, (int)BaseItem.ECOMTYPE.CONTROL_ENV_FORM, "環境設定", "", "", ""));
                     AddLvwItm(new BaseItem(cf, (int)BaseItem.ECOMTYPE.CONTROL_TRIMMING_FORM, "トリミングツール", "", "", ""));
                     AddLvwItm(new BaseItem(cf, (int)BaseItem.ECOMTYPE.CONTROL_COLORPICKER_FORM, "スポイトツール", "", "", ""));
                     AddLvwItm(new BaseItem(cf, (int)BaseItem.ECOMTYPE.CONTROL_PAINTTOOLS_FORM, "ペイントツール", "", "", ""));

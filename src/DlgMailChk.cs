@@ -18,7 +18,7 @@ namespace CLaunch2
 
 		private System.ComponentModel.IContainer	components;
 		private ListViewEx		LvwMailList;
-		private ColumnHeader	CalAcc;
+		private ColumnHeader	ColAcc;
 		private ColumnHeader	ColSub;
 		private ColumnHeader	ColSend;
 		private ColumnHeader	ColRcv;
@@ -508,7 +508,7 @@ namespace CLaunch2
 			SplitDlgMail = new Splitter();
 			LvwMailImglist = new ImageList( components );
 			LvwMailList = new ListViewEx();
-			CalAcc = new ColumnHeader();
+			ColAcc = new ColumnHeader();
 			ColSub = new ColumnHeader();
 			ColSend = new ColumnHeader();
 			ColRcv = new ColumnHeader();
@@ -623,7 +623,7 @@ namespace CLaunch2
 			// LvwMailList
 			//
 			LvwMailList.CheckBoxes = true;
-			LvwMailList.Columns.AddRange( new ColumnHeader[] { CalAcc, ColSub, ColSend, ColRcv, ColSize } );
+			LvwMailList.Columns.AddRange( new ColumnHeader[] { ColAcc, ColSub, ColSend, ColRcv, ColSize } );
 			LvwMailList.Dock = DockStyle.Top;
 			LvwMailList.FullRowSelect = true;
 			LvwMailList.HideSelection = false;
@@ -641,10 +641,10 @@ namespace CLaunch2
 			LvwMailList.MouseDown += new MouseEventHandler( LvwMailList_MouseDown );
 			LvwMailList.MouseUp += new MouseEventHandler( LvwMailList_MouseUp );
 			//
-			// CalAcc
+			// ColAcc
 			//
-			CalAcc.Text = "アカウント";
-			CalAcc.Width = 140;
+			ColAcc.Text = "アカウント";
+			ColAcc.Width = 140;
 			//
 			// ColSub
 			//

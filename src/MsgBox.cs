@@ -76,8 +76,8 @@ namespace CLaunch2
       }
       if (_MsgBoxMode == 1)
       {
-        // In mail-alert mode Yes runs the main form's check instead of only confirming.
-        CForm.MainChk();
+        // In mail-alert mode Yes runs the mail check (the received-mail list) instead of only confirming.
+        CForm.MailChk();
       }
       DialogResult = DialogResult.Yes;
       Close();

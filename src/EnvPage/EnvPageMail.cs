@@ -165,7 +165,7 @@ public class EnvPageMail : EnvPageBase {		// ----- ver 1.65.0 -----
       break;
 
     case 5:		// 内蔵メールビューア表示
-      _CForm.MainChk();
+      _CForm.MailChk();
       break;
 
     case 6:		// 通知メッセージ表示

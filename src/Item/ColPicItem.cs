@@ -21,7 +21,7 @@ namespace CLaunch2.Item {
             COLPIC_DRAWTOOL1 = 230,
             COLPIC_DRAWTOOL2 = 258,
             COLPIC_SPUIT = 271,
-            COLPIC_DRAW = 272,
+            COLPIC_TRIM = 272,
             COLPIC_TRIM_3SEC = 273,
             COLPIC_TRIM_5SEC = 274,
             COLPIC_TRIM_10SEC = 275,
@@ -158,18 +158,18 @@ namespace CLaunch2.Item {
                 this.OpenFuncMenu(this.MenuOpenPoint, this.CForm.RectangleToScreen(this.BtnRect), this.GetMenuItemList(), CLaunchMenu.MenuType.ColPic);
                 return true;
             case (int)ITEM_TYPE.COLPIC_SPUIT:       // スポイトツール
-            case (int)ITEM_TYPE.COLPIC_DRAW:        // トリミングツール
+            case (int)ITEM_TYPE.COLPIC_TRIM:        // トリミングツール
             case (int)ITEM_TYPE.COLPIC_DRAWTOOL:    // ペイントツール
                 CForm.CloseAllMenu(false, false, false);
                 return this.SetCupWnd(Type, 0, false);
             case (int)ITEM_TYPE.COLPIC_TRIM_3SEC:   // 3秒後にトリミング
-                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_DRAW, 3, false);
+                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_TRIM, 3, false);
             case (int)ITEM_TYPE.COLPIC_TRIM_5SEC:   // 5秒後にトリミング
-                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_DRAW, 5, false);
+                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_TRIM, 5, false);
             case (int)ITEM_TYPE.COLPIC_TRIM_10SEC:  // 10秒後にトリミング
-                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_DRAW, 10, false);
+                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_TRIM, 10, false);
             case (int)ITEM_TYPE.COLPIC_TRIM_RELOAD: // トリミングリロード
-                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_DRAW, 0, true);
+                return this.SetCupWnd((int)ITEM_TYPE.COLPIC_TRIM, 0, true);
             case (int)ITEM_TYPE.COLPIC_RULER:       // 定規ツール
                 CForm.CloseAllMenu(false, false, false);
                 this.SetRulerWnd(Point.Empty);
@@ -232,7 +232,7 @@ namespace CLaunch2.Item {
                         _ColPicScr.PToolMenu?.HoldMenu(false);
                         _ColPicScr.PToolMenu?.Dispose();
                         _ColPicScr.PToolMenu = null;
-                        _ColPicScr.ChgToolType((int)ITEM_TYPE.COLPIC_DRAW);
+                        _ColPicScr.ChgToolType((int)ITEM_TYPE.COLPIC_TRIM);
                     } else {
                         _ColPicScr.Close();
                     }
@@ -268,7 +268,7 @@ namespace CLaunch2.Item {
             // ItemListを作り直し
             List<BaseItem> mlst = new List<BaseItem>();
             mlst.Add(new FuncItem(CForm, (int)ITEM_TYPE.COLPIC_TITLE, "スクリーンキャプチャー"));                // スクリーンキャプチャー
-            mlst.Add(new ColPicItem(CForm, (int)ITEM_TYPE.COLPIC_DRAW, "トリミングツール (&T)"));               // トリミングツール
+            mlst.Add(new ColPicItem(CForm, (int)ITEM_TYPE.COLPIC_TRIM, "トリミングツール (&T)"));               // トリミングツール
             mlst.Add(new ColPicItem(CForm, (int)ITEM_TYPE.COLPIC_SPUIT, "スポイトツール (&S)"));                // スポイトツール
             mlst.Add(new ColPicItem(CForm, (int)ITEM_TYPE.COLPIC_DRAWTOOL, "ペイントツール (&P)"));              // ペイントツール
             mlst.Add(new ColPicItem(CForm, (int)ITEM_TYPE.COLPIC_RULER, "定規ツール (&R)"));                    // 定規ツール
@@ -292,7 +292,7 @@ namespace CLaunch2.Item {
         //
         // パーツリストを作成
         public override bool CreatePart(CLaunchMenu pm) {
-            if (Type == (int)ITEM_TYPE.COLPIC_DRAW) {     // トリミングツール
+            if (Type == (int)ITEM_TYPE.COLPIC_TRIM) {     // トリミングツール
                 PartList = new List<BaseItem>();
                 // Part buttons are square, MenuHeight on each side, and are laid out from the
                 // right edge. For example, with MenuHeight 20 and width 300 the five trim buttons
@@ -350,7 +350,7 @@ namespace CLaunch2.Item {
             Size tsz = base.MeasureText(g, ft);
 
             switch (this.Type) {
-            case (int)ITEM_TYPE.COLPIC_DRAW:
+            case (int)ITEM_TYPE.COLPIC_TRIM:
                 // パーツアイコン5個分の幅
                 tsz.Width += CEnv.MenuHeight * 5;
                 break;
@@ -468,7 +468,7 @@ namespace CLaunch2.Item {
             case (int)ITEM_TYPE.COLPIC_SPUIT:   // カラーツール
                 iconstr = UIStr.Spuit;
                 break;
-            case (int)ITEM_TYPE.COLPIC_DRAW:
+            case (int)ITEM_TYPE.COLPIC_TRIM:
                 iconstr = UIStr.Trim;
                 break;
             case (int)ITEM_TYPE.COLPIC_RULER:   // ルーラーツール
@@ -526,7 +526,7 @@ namespace CLaunch2.Item {
             // ignored and still reports success.
             if (_ColPicScr != null) { return true; }
             try {
-                if (cuptype == (int)ITEM_TYPE.COLPIC_DRAW) {
+                if (cuptype == (int)ITEM_TYPE.COLPIC_TRIM) {
                     // A sec of -1 means this call comes back from the delay tip closing, so the
                     // wait is over and the stored delay must not be overwritten. On replay, the
                     // delay chosen last time is reused instead of the one passed in.
@@ -571,7 +571,7 @@ namespace CLaunch2.Item {
                             _ColPicScr.Size = new Size(rc.Width, rc.Height);
                             // The cursor image is captured only for trimming and painting, where
                             // it may be drawn into the result. The colour picker does not need it.
-                            if (cuptype == (int)ITEM_TYPE.COLPIC_DRAW || cuptype == (int)ITEM_TYPE.COLPIC_DRAWTOOL) {
+                            if (cuptype == (int)ITEM_TYPE.COLPIC_TRIM || cuptype == (int)ITEM_TYPE.COLPIC_DRAWTOOL) {
                                 if (Cursor.Current != null) {
                                     // マウス取得
                                     int cx = Cursor.Position.X;
@@ -587,7 +587,7 @@ namespace CLaunch2.Item {
                                 }
                             }
                             // トリミングリロード
-                            if (cuptype == (int)ITEM_TYPE.COLPIC_DRAW && replay) {
+                            if (cuptype == (int)ITEM_TYPE.COLPIC_TRIM && replay) {
                                 _ColPicScr.CurDragRect = _RecentTrimRect;   // 前回のトリミング範囲
                                 _ColPicScr.TrimRect = _RecentTrimRect;      // 前回のトリミング範囲
                                 _ColPicScr.DoneTrim = true;                 // 範囲指定まで完了できた
@@ -597,7 +597,7 @@ namespace CLaunch2.Item {
                             _ColPicScr.BmpScrCpy = (Bitmap)bitmap.Clone();
                             _ColPicScr.Show();
                             // トリミングツール
-                            if(cuptype == (int)ITEM_TYPE.COLPIC_DRAW) {
+                            if(cuptype == (int)ITEM_TYPE.COLPIC_TRIM) {
                                 SetFormActive(_ColPicScr);
                             }
                         }

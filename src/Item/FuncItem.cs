@@ -914,7 +914,7 @@ namespace CLaunch2.Item
                     return false;
 
                 case 361:
-                    CForm.MainChk();
+                    CForm.MailChk();
                     return true;
 
                 case 422:

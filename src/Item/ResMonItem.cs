@@ -407,7 +407,7 @@ namespace CLaunch2.Item
             float adjustedh = y + h;
 
             SolidBrush sbCpu = new SolidBrush(Color.FromArgb(77, 215, 227));
-            SolidBrush sbGpu = new SolidBrush(Color.FromArgb(199, 78, 234));
+            SolidBrush sbMem = new SolidBrush(Color.FromArgb(199, 78, 234));
             SolidBrush sbdisk = new SolidBrush(Color.FromArgb(117, 206, 52));
             SolidBrush sbnet = new SolidBrush(Color.FromArgb(207, 119, 41));
             Pen penup = new Pen(Color.FromArgb(127, 29, 0));
@@ -419,7 +419,7 @@ namespace CLaunch2.Item
             g.FillRectangle(sbCpu, rectf);
             itemh = h * MemPer / 100;
             rectf = new RectangleF(x + itemw, adjustedh - itemh, itemw, itemh);
-            g.FillRectangle(sbGpu, rectf);
+            g.FillRectangle(sbMem, rectf);
             itemh = h * DiskPer / 100;
             rectf = new RectangleF(x + itemw * 2, adjustedh - itemh, itemw, itemh);
             g.FillRectangle(sbdisk, rectf);
@@ -430,7 +430,7 @@ namespace CLaunch2.Item
             rectf = new RectangleF(x + itemw * 3, adjustedh - itemh, itemw, itemh);
             g.DrawRectangle(penup, rectf.X, rectf.Y, rectf.Width - Util.ToDpiInt(1), rectf.Height - Util.ToDpiInt(1));
             sbCpu.Dispose();
-            sbGpu.Dispose();
+            sbMem.Dispose();
             sbdisk.Dispose();
             sbnet.Dispose();
             penup.Dispose();
