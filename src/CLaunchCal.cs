@@ -944,7 +944,7 @@ namespace CLaunch2 {
                     }
                 }
             }
-            _PrevMouseOverItem = cd as CalDat;
+            _PrevMouseOverItem = cd;
         }
 
         #endregion

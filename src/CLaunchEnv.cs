@@ -2194,8 +2194,7 @@ namespace CLaunch2
 						// Saved colours are appended to ColPicList, which is not cleared first.
 						if(nd.ChildNodes != null && nd.ChildNodes.Count > 0){
 							foreach(XmlNode nd2 in nd.ChildNodes){
-								Color col = doc.GetAttributeCol(nd2, "hex");
-								this.ColPicList.Add(col);
+								this.ColPicList.Add(doc.GetAttributeCol(nd2, "hex"));
 							}
 						}
 					}else if(nd.Name == "bkup"){
@@ -2237,7 +2236,7 @@ namespace CLaunch2
 			// visited. Each entry's own children are searched before the entry is compared. The
 			// method returns after the first match at this level.
 			for(int j = (itemlist.Count - 1); j >= 0; j--){
-				Item.BaseItem tmpitm = (Item.BaseItem)itemlist[j];
+				Item.BaseItem tmpitm = itemlist[j];
 				if(tmpitm.ItemList != null){
 					RemoveItm(itm, tmpitm.ItemList);
 				}

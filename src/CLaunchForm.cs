@@ -536,7 +536,7 @@ namespace CLaunch2
                         }
                     };
                 modeList.Add(itmTheme);
-                var itmSkin = new FuncItem(this, 133, @"スキン選択 (&S)", CLaunchEnv.SkinFolder, @""); modeList.Add(itmSkin);
+                modeList.Add(new FuncItem(this, 133, @"スキン選択 (&S)", CLaunchEnv.SkinFolder, @""));
                 modeList.Add(new FuncItem(this, 010, @"───（区切り）───"));
                 modeList.Add(new FuncItem(this, 071, @"メールチェッカー"));
                 modeList.Add(new FuncItem(this, 072, @"ボリュームコントロール"));
@@ -577,7 +577,7 @@ namespace CLaunch2
                             itmlist.Add(itmFile);
                         } else if(pitm.Path is {Length: >0}) { //パスの設定がある場合
                             if (pitm.Path == @"::{645FF040-5081-101B-9F08-00AA002F954E}") {
-                                var itmRec = new FuncItem(this, 024, @"ごみ箱を空にする (&B)"); itmlist.Add(itmRec);
+                                itmlist.Add(new FuncItem(this, 024, @"ごみ箱を空にする (&B)"));
                             }
                             // Actions that depend on the file need an existing path after
                             // environment variables are expanded. When the lookup returns null,
@@ -596,7 +596,7 @@ namespace CLaunch2
                                     itm.Prm = fi.FullName;
                                     itmlist.Add(itm);
                                 }
-                                var itmCopy = new FuncItem(this, 009, @"パスをコピー (&P)", fi.FullName, @""); itmlist.Add(itmCopy);
+                                itmlist.Add(new FuncItem(this, 009, @"パスをコピー (&P)", fi.FullName, @""));
 							}
 						}
                         itmlist.Add(new FuncItem(this, 010, @"───（区切り）───"));

@@ -1817,10 +1817,10 @@ namespace CLaunch2 {
 
 					// 始点と現在位置の範囲をテキスト領域内に収める
 					Rectangle rt = _OffsetTextareaRect;
-					int minX = (int)Math.Min(_StPoint.X, _EdPoint.X);
-					int minY = (int)Math.Min(_StPoint.Y, _EdPoint.Y);
-					int maxX = (int)Math.Max(_StPoint.X, _EdPoint.X);
-					int maxY = (int)Math.Max(_StPoint.Y, _EdPoint.Y);
+					int minX = Math.Min(_StPoint.X, _EdPoint.X);
+					int minY = Math.Min(_StPoint.Y, _EdPoint.Y);
+					int maxX = Math.Max(_StPoint.X, _EdPoint.X);
+					int maxY = Math.Max(_StPoint.Y, _EdPoint.Y);
 					// The drag rectangle is clipped to the visible text area so the repaint band
 					// never reaches the icon row.
 					_CurDragRect = Rectangle.Intersect(new Rectangle(minX, minY, maxX - minX, maxY - minY), rt);

@@ -1141,7 +1141,7 @@ namespace CLaunch2
                 _MouseDownItem.MouseMove(e.X - OffsetX, e.Y - OffsetY, _MouseDownPoint.X - Cursor.Position.X, _MouseDownPoint.Y - Cursor.Position.Y);
             }
 
-            Item.BaseItem itm = GetItem((int)(e.X - OffsetX), (int)(e.Y - OffsetY));
+            Item.BaseItem itm = GetItem(e.X - OffsetX, e.Y - OffsetY);
             // A move of more than 2 px from the press point counts as the start of a drag.
             bool dragstart = (Math.Abs(_MouseDownPoint.X - Cursor.Position.X) > 2 || Math.Abs(_MouseDownPoint.Y - Cursor.Position.Y) > 2);
             if (itm != null && itm == _MouseDownItem)
@@ -1339,7 +1339,7 @@ namespace CLaunch2
         {
             _MouseDownPoint = Cursor.Position;
             _MouseDownLocation = Location;
-            _MouseDownItem = GetItem((int)(e.X - OffsetX), (int)(e.Y - OffsetY));
+            _MouseDownItem = GetItem(e.X - OffsetX, e.Y - OffsetY);
             _MouseOverItem = _MouseDownItem;
             if (_MouseDownItem != null)
             {
@@ -1359,7 +1359,7 @@ namespace CLaunch2
             }
 
             StopMenuTimer();
-            Item.BaseItem itm = GetItem((int)(e.X - OffsetX), (int)(e.Y - OffsetY));
+            Item.BaseItem itm = GetItem(e.X - OffsetX, e.Y - OffsetY);
             if (itm != null)
             {
                 InvalidateRect(itm);

@@ -102,13 +102,12 @@ namespace CLaunch2
         }
         public KeyMouAct GetClActCtrl()
         {
-            KeyMouAct kma = new KeyMouAct()
+            return new KeyMouAct()
             {
                 ActType = ActType,
                 ActPath = ActPath,
                 OptType = OptType
             };
-            return kma;
         }
         // 動作設定設定
         public void SetClActCtrl(KeyMouAct kma, CLaunchForm cf = null, CLaunchEnv ce = null)
@@ -291,8 +290,7 @@ namespace CLaunch2
                         return;
                     if (_CEnv == null)
                         return;
-                    List<BaseItem> lstItm = _CEnv.GetGrpItems(_CEnv.ItemList);
-                    DlgFunc df = new DlgFunc(_CForm, lstItm, false);
+                    DlgFunc df = new DlgFunc(_CForm, _CEnv.GetGrpItems(_CEnv.ItemList), false);
                     if (df.ShowDialog(this) != DialogResult.OK)
                         return;
                     // OK with no selection clears the path rather than keeping the old value.

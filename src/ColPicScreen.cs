@@ -1114,7 +1114,7 @@ namespace CLaunch2
 				// priority.
 				for (int i = this._HitSpots.Count - 1; i >= 0; --i)
 				{
-					HitSpot hitspot = (HitSpot)this._HitSpots[i];
+					HitSpot hitspot = this._HitSpots[i];
 					switch (hitspot.Spot)
 					{
 						case -1:	// Memo Save

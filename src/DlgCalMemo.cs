@@ -401,8 +401,7 @@ namespace CLaunch2 {
             _ChkHoliday = ChkHoliday.Checked;
 
             // リスト更新
-            ListViewItem lv = LvwMemo.Items[dt.Day - 1];
-            this.SetLvmMemo( lv, dt );
+            this.SetLvmMemo( LvwMemo.Items[dt.Day - 1], dt );
 
             // 保存対象年月登録
             if( (_htSaveYM[dt.ToString( "yyyyMM" )]) == null ) {

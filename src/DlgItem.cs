@@ -244,7 +244,7 @@ namespace CLaunch2
 			}
 			// Work on a clone so edits stay off the caller's item until it calls GetEnv; closing
 			// with Cancel leaves the original unchanged.
-			_Itm = (BaseItem)itm.Clone(itm.CForm);
+			_Itm = itm.Clone(itm.CForm);
 			this.TbxName.Text         = _Itm.Name;                    //アイテム名
 			this.TbxPath.Text         = _Itm.Path;                    //アイテムパス
 			this.TbxIPath.Text        = _Itm.IPath;                   //表示アイコンファイルパス

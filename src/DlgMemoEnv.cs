@@ -232,10 +232,7 @@ namespace CLaunch2
 		// リサイズ
 		private void DlgMemoEnv_ResizeEnd(object sender, EventArgs e)
 		{
-			int idx;
-
-			idx = TabEnv.SelectedIndex;
-			switch ( idx )
+			switch ( TabEnv.SelectedIndex )
 			{
 				case 0:
 					TbxMemo.Parent.Invalidate(true);

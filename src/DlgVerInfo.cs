@@ -75,7 +75,7 @@ namespace CLaunch2
       this.Font = Util.DLG_FONT;
 
       // 情報
-      PbxAppIcon.Image = (Image)Util.ICON_APP.ToBitmap();
+      PbxAppIcon.Image = Util.ICON_APP.ToBitmap();
       LblAppName.Text = $"{Util.CL2_TITLE}" + $"  Version: {Util.CL2_VER}";
       LblAppOwner.Text = Util.CL2_OWNER;
 
@@ -99,10 +99,10 @@ namespace CLaunch2
       }
 
       // ログのイメージリスト
-      LvwLogImglist.Images.Add((Image)Util.GetIcon(@"imageres.dll|76", 16));  // 通知
-      LvwLogImglist.Images.Add((Image)Util.GetIcon(@"imageres.dll|93", 16));  // エラー
-      LvwLogImglist.Images.Add((Image)Util.GetIcon(@"imageres.dll|79", 16));  // 警告
-      LvwLogImglist.Images.Add((Image)Util.GetIcon(@"imageres.dll|64", 16));  // デバック
+      LvwLogImglist.Images.Add(Util.GetIcon(@"imageres.dll|76", 16));  // 通知
+      LvwLogImglist.Images.Add(Util.GetIcon(@"imageres.dll|93", 16));  // エラー
+      LvwLogImglist.Images.Add(Util.GetIcon(@"imageres.dll|79", 16));  // 警告
+      LvwLogImglist.Images.Add(Util.GetIcon(@"imageres.dll|64", 16));  // デバック
 
       // Alert and Debug filters are hidden and unchecked, so those entries are never listed even
       // though the designer checks them.

@@ -819,8 +819,7 @@ namespace CLaunch2
                 _KeyMouDispTickCount = Environment.TickCount;
                 _SkipMouseMovePoint = Cursor.Position;
                 Location = Cursor.Position;
-                var bnds = Screen.FromPoint( Cursor.Position ).Bounds;
-                Util.InnerBounds( this, bnds );
+                Util.InnerBounds( this, Screen.FromPoint( Cursor.Position ).Bounds );
             }
             else
             {

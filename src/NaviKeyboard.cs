@@ -156,8 +156,7 @@ namespace CLaunch2
         private void ShowKeyText()
         {
             if (string.IsNullOrEmpty(_KeyText)) return;
-            Rectangle rc = GetDispRect();
-            Bounds = rc;
+            Bounds = GetDispRect();
             if (!Visible)
                 Visible = true;
             // Raised again on each key so it stays above the other topmost navigation windows.

@@ -383,8 +383,7 @@ namespace CLaunch2
         {
           gx.FillRectangle(bbr, 0, 0, 32, 32);
           gx.DrawRectangle(Pens.White, 0, 0, 31, 31);
-          TipWnd ta = ShowTipWnd(msg, lifetime, bmp, owner );
-          return ta;
+          return ShowTipWnd(msg, lifetime, bmp, owner );
         }
       }
     }

@@ -94,7 +94,7 @@ namespace CLaunch2.EnvPage
 				np = (lvi.Tag as NgPgItem);
 				if (np != null) {
 					// Checkbox state is written back into the item only here, at collection time.
-					np.Chk = (Boolean)lvi.Checked;
+					np.Chk = lvi.Checked;
 					rt.Add(np);
 				}
 			}

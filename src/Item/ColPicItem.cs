@@ -211,11 +211,11 @@ namespace CLaunch2.Item {
                 this.UpdtColPicMenu();
                 break;
             case (int)ITEM_TYPE.COLPIC_CPHIST_RGB:  // RGB値をコピー
-                TipWnd.ShowTipWnd("RGB値をコピーしました\r\n" + ToRGBVal((Color)Tag), 1000, (Color)Tag, (Form)this.PMenu);
+                TipWnd.ShowTipWnd("RGB値をコピーしました\r\n" + ToRGBVal((Color)Tag), 1000, (Color)Tag, this.PMenu);
                 CForm.ClipboardSetData(ToRGBVal((Color)Tag));
                 return true;
             case (int)ITEM_TYPE.COLPIC_CPHIST_HEX:  // HEX値をコピー
-                TipWnd.ShowTipWnd("HEX値をコピーしました\r\n" + ToHEXVal((Color)Tag), 1000, (Color)Tag, (Form)this.PMenu);
+                TipWnd.ShowTipWnd("HEX値をコピーしました\r\n" + ToHEXVal((Color)Tag), 1000, (Color)Tag, this.PMenu);
                 CForm.ClipboardSetData(ToHEXVal((Color)Tag));
                 return true;
             case (int)ITEM_TYPE.COLPIC_CPTOOL_SET:  // カラーツール（カラーピッカー）

@@ -764,7 +764,7 @@ namespace CLaunch2.Item
                int gy = (p2.Y - p1.Y);
                // The expected Y on the line at x. From (0, 0) to (10, 20) at x = 5: kx = 0.5, ky =
                // 10.
-               ky = p1.Y + (double)(gy * kx);
+               ky = p1.Y + gy * kx;
             }
             else
             {
@@ -778,7 +778,7 @@ namespace CLaunch2.Item
                int gy = p1.Y - p2.Y;
                // For a falling segment, Y decreases as X grows, so the offset is subtracted from
                // p1.Y.
-               ky = (double)(p1.Y - (double)(gy * kx));
+               ky = p1.Y - gy * kx;
             }
 
             if (y >= ky - hit_size && y <= ky + hit_size)
@@ -1301,7 +1301,7 @@ namespace CLaunch2.Item
             //// 区切り線
             pitm = new DrawItem(CForm, PCtrl, 250, "");
             pitm.MenuRect = new Rectangle(
-               MenuRect.Left + PMenu._Margin + (int)(CEnv.MenuHeight * 5),
+               MenuRect.Left + PMenu._Margin + (CEnv.MenuHeight * 5),
                MenuRect.Top,
                (int)(CEnv.MenuHeight * 0.5f),
                CEnv.MenuHeight * 2);

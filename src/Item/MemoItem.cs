@@ -364,7 +364,7 @@ namespace CLaunch2.Item
         {
             Size s = base.MeasureText(g, ft);
             if (Type == 205 && CMemo != null)
-                s.Width += (int)(CEnv.MenuHeight * (CEnv.MemoShowTaskbar? 3:2));
+                s.Width += CEnv.MenuHeight * (CEnv.MemoShowTaskbar? 3:2);
             return s;
         }
 
