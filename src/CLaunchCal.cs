@@ -985,11 +985,11 @@ namespace CLaunch2 {
 
             // タイトル部をドラッグしたとき移動する
             if (dat != null && (object)dat == (object)_MouseDownItem && dat.Type == CalType.Title) {
-                // Dragging the title more than 2 px sends WM_NCLBUTTONDOWN (0x00A1) with HTCAPTION
-                // (2). Windows then moves the window as though its caption were being dragged.
+                // Dragging the title more than 2 px sends WM_NCLBUTTONDOWN with HTCAPTION. Windows
+                // then moves the window as though its caption were being dragged.
                 if (Math.Abs(_MouseDownPoint.X - Cursor.Position.X) > 2 || Math.Abs(_MouseDownPoint.Y - Cursor.Position.Y) > 2) {
                     Util.ReleaseCapture();
-                    Util.SendMessage(Handle, 0x00A1, (IntPtr)0x0002, IntPtr.Zero);
+                    Util.SendMessage(Handle, Util.WM_NCLBUTTONDOWN, (IntPtr)Util.HTCAPTION, IntPtr.Zero);
                 }
             }
             this.SelectOverItem(dat);

@@ -956,7 +956,7 @@ namespace CLaunch2
             }
             // Reads the window style and extended style for the filters below.
             uint wlng = Util.GetWindowLong(hWnd, -16);
-            uint wlng2 = Util.GetWindowLong(hWnd, -20);
+            uint wlng2 = Util.GetWindowLong(hWnd, Util.GWL_EXSTYLE);
 
             if (!_EnumAllWnd)
             {
@@ -969,7 +969,7 @@ namespace CLaunch2
                     return true;
                 }
                 // Tool windows are left out of the normal task list.
-                if ((wlng2 & 0x80u) != 0)
+                if ((wlng2 & Util.WS_EX_TOOLWINDOW) != 0)
                 {
                     return true;
                 }

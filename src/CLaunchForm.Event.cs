@@ -441,11 +441,12 @@ namespace CLaunch2
             if (CEnv.RClickTrayIn)
             {
                 nint h = Util.WindowFromPoint(Cursor.Position);
-                // Right-clicking a hotspot within 20 px puts the top-level window (GetAncestor
-                // with 2) into the tray; the window itself is used if it has no ancestor.
+                // Right-clicking where the window under the cursor answers WM_NCHITTEST with 20
+                // (HTCLOSE, the close button) puts its top-level window (GetAncestor with GA_ROOT)
+                // into the tray; the window itself is used if it has no ancestor.
                 if (PtIsHotspot(h, Cursor.Position, 20))
                 {
-                    nint parenth = Util.GetAncestor(h, 2);
+                    nint parenth = Util.GetAncestor(h, Util.GA_ROOT);
                     TaskTrayIn(parenth != IntPtr.Zero ? parenth : h);
                     return;
                 }

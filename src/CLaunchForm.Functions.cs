@@ -907,7 +907,7 @@ namespace CLaunch2
 
             if (e.Button == MouseButtons.Right)
             {
-                ExecKeyMouAction(10, "", "5");
+                ExecKeyMouAction((int)ActType.FuncMenu, "", "5");
                 return;
             }
 

@@ -728,28 +728,28 @@ namespace CLaunch2 {
                 if (ext.Length >= 3) k2 = Util.ToInt(ext[2]);
             }
             switch (Util.ToInt(kc)) {
-                case 1: // Alt + 左
+                case (int)Util.KeyCmdAct.AltLeft: // Alt + 左
                     Util.SendKeyCmd(new byte[] { 0x12, 0x25 });
                     return true;
-                case 2: // Alt + 右
+                case (int)Util.KeyCmdAct.AltRight: // Alt + 右
                     Util.SendKeyCmd(new byte[] { 0x12, 0x27 });
                     return true;
-                case 3: // Alt + 上
+                case (int)Util.KeyCmdAct.AltUp: // Alt + 上
                     Util.SendKeyCmd(new byte[] { 0x12, 0x26 });
                     return true;
-                case 4: // Win + 上
+                case (int)Util.KeyCmdAct.WinUp: // Win + 上
                     Util.SendKeyCmd(new byte[] { 0x5B, 0x26 });
                     return true;
-                case 5: // Win + 下
+                case (int)Util.KeyCmdAct.WinDown: // Win + 下
                     Util.SendKeyCmd(new byte[] { 0x5B, 0x28 });
                     return true;
-                case 6: // Win + D
+                case (int)Util.KeyCmdAct.WinD: // Win + D
                     Util.SendKeyCmd(new byte[] { 0x5B, 0x44 });
                     return true;
-                case 7: // Win + Tab
+                case (int)Util.KeyCmdAct.WinTab: // Win + Tab
                     Util.SendKeyCmd(new byte[] { 0x5B, 0x09 });
                     return true;
-                case 99:
+                case (int)Util.KeyCmdAct.Hotkey:
                     List<byte> lkc = new List<byte>();
                     // The modifier bits are Alt 0x01, Ctrl 0x02, Shift 0x04 and Win 0x08, and they
                     // are sent in the order Ctrl, Shift, Alt, Win. For example, "99,6,65" sends
@@ -808,11 +808,11 @@ namespace CLaunch2 {
                     return true;
                 case "13":
                     pos = Util.GetRoundWindow(hwnd);
-                    // When no round-window state is recorded, the current ex-style bit 0x80
-                    // decides whether the window is treated as state 3 or state 2. The state then
-                    // advances one step in the cycle.
+                    // When no round-window state is recorded, the current WS_EX_TOOLWINDOW ex-style
+                    // bit decides whether the window is treated as state 3 or state 2. The state
+                    // then advances one step in the cycle.
                     if (pos == 0) {
-                        if ((Util.GetWindowLong(hwnd, Util.GWL_EXSTYLE) & 0x80) != 0) {
+                        if ((Util.GetWindowLong(hwnd, Util.GWL_EXSTYLE) & Util.WS_EX_TOOLWINDOW) != 0) {
                             pos = 3;
                         } else {
                             pos = 2;
@@ -829,11 +829,11 @@ namespace CLaunch2 {
                 case "14":
                     pos = Util.GetRoundWindow(hwnd);
                     // Option 14 clears any recorded state. If none is applicable, it reapplies the
-                    // state according to the 0x80 ex-style bit.
+                    // state according to the WS_EX_TOOLWINDOW ex-style bit.
                     if (pos == 0 || pos == 2 || pos == 3) {
                         Util.SetRoundWindow(hwnd, false, false);
                     } else {
-                        if ((Util.GetWindowLong(hwnd, Util.GWL_EXSTYLE) & 0x80) != 0) {
+                        if ((Util.GetWindowLong(hwnd, Util.GWL_EXSTYLE) & Util.WS_EX_TOOLWINDOW) != 0) {
                             Util.SetRoundWindow(hwnd, true, true);
                         } else {
                             Util.SetRoundWindow(hwnd, true, false);

@@ -71,11 +71,11 @@ namespace CLaunch2
                     || _MouseDownItem == null)   //置いてある自身のアイテムがなくても
                 {
                     Util.ReleaseCapture();
-                    // Sending WM_NCLBUTTONDOWN with HTCAPTION (0xA1, 2) after releasing mouse
-                    // capture makes Windows treat the press as a title-bar drag, so a left press
-                    // on the background or on empty space moves the window. ReleaseCapture must
-                    // come first, or the form keeps the capture and the drag never starts.
-                    Util.SendMessage(Handle, 0xA1, (IntPtr)2, IntPtr.Zero);
+                    // Sending WM_NCLBUTTONDOWN with HTCAPTION after releasing mouse capture makes
+                    // Windows treat the press as a title-bar drag, so a left press on the
+                    // background or on empty space moves the window. ReleaseCapture must come
+                    // first, or the form keeps the capture and the drag never starts.
+                    Util.SendMessage(Handle, Util.WM_NCLBUTTONDOWN, (IntPtr)Util.HTCAPTION, IntPtr.Zero);
                     var itm = _MouseDownItem;
                     // The down item is cleared before the drag so that MouseUp cannot match it and
                     // run the background item's action. The old item is kept in a local so its

@@ -390,8 +390,8 @@ namespace CLaunch2
             base.WndProc(ref m);
             switch (m.Msg)
             {
-                case 0x0006:    // WM_ACTIVATE
-                case 0x0046:    // WM_WINDOWPOSCHANGING
+                case Util.WM_ACTIVATE:
+                case Util.WM_WINDOWPOSCHANGING:
                     if (CForm.MGTipWnd != null)
                     {
                         CForm.MGTipWnd.ShowTopMost();
@@ -461,7 +461,7 @@ namespace CLaunch2
                 }
                 ShowInTaskbar = true;
 
-                if (_MenuShadowEnv != 1)    // 0:なし、1:ドロップシャドウ、2:Aeroシャドウ
+                if (_MenuShadowEnv != (int)CLaunchEnv.MenuShadowEnvList.DropShadow)    // 0:なし、1:ドロップシャドウ、2:Aeroシャドウ
                 {
                     if (Util.OS_VER == 11)    // 影がWin11でおかしくなるのでWin11は影無しを強制
                     {

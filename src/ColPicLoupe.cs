@@ -198,7 +198,7 @@ namespace CLaunch2 {
             }
             if (x != this.Left || y != this.Top) {
                 if (IsHandleCreated) {
-                    Util.SetWindowPos(Handle, Util.HWND_TOPMOST, x, y, 0, 0, 17 /*SWP_NOSIZE|SWP_NOACTIVATE*/);
+                    Util.SetWindowPos(Handle, Util.HWND_TOPMOST, x, y, 0, 0, Util.SWP_NOSIZE | Util.SWP_NOACTIVATE);
                 } else {
                     this.Location = new Point(x, y);
                 }

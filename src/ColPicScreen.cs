@@ -198,7 +198,7 @@ namespace CLaunch2
 				{
 					// As a tool window with no activation, the overlay stays out of the taskbar
 					// and Alt+Tab and does not take focus when shown.
-					cp.ExStyle |= 0x80;         // WS_EX_TOOLWINDOW
+					cp.ExStyle |= Util.WS_EX_TOOLWINDOW;
 					cp.ExStyle |= 0x08000000;   // WS_EX_NOACTIVATE
 				}
 				return cp;
@@ -455,7 +455,7 @@ namespace CLaunch2
 									// If no window is found, the overlay is shown again and the switch
 									// exits here. The selection is left unset.
 									if (hwnd != IntPtr.Zero)
-										hwnd = Util.GetAncestor(hwnd, 2);	// GA_ROOT
+										hwnd = Util.GetAncestor(hwnd, Util.GA_ROOT);
 									if (hwnd == IntPtr.Zero)
 									{
 										this.Visible = true;
@@ -796,12 +796,12 @@ namespace CLaunch2
 							else
 								this.Cursor = Util.CURSOR_MARKER;
 							break;
-						case 3:
-						case 4:
+						case (int)DrawItem.DrawMode.枠線:
+						case (int)DrawItem.DrawMode.枠:
 							this.Cursor = Util.CURSOR_RECT;
 							break;
-						case 5:
-						case 6:
+						case (int)DrawItem.DrawMode.楕円線:
+						case (int)DrawItem.DrawMode.楕円:
 							this.Cursor = Util.CURSOR_ELLIPSE;
 							break;
 						case ColPicItem.DRAW_MODE_MASK_RECT:
@@ -951,10 +951,10 @@ namespace CLaunch2
 					_CurDrawing.DrawPts.Add(ClientToImg(_EdPoint));
 					break;
 				}
-				case 3:
-				case 4:
-				case 5:
-				case 6:
+				case (int)DrawItem.DrawMode.枠線:
+				case (int)DrawItem.DrawMode.枠:
+				case (int)DrawItem.DrawMode.楕円線:
+				case (int)DrawItem.DrawMode.楕円:
 				{
 					// A click without any drag makes no shape, so EndDrawing does not add an empty
 					// drawing to the list.

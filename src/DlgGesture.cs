@@ -125,17 +125,17 @@ namespace CLaunch2
                 PnlCorner.Visible = true;
                 this.Text = "コーナーマウス設定";
 
-                // Each corner and edge box maps to one bit of Corner, from 0x02 to 0x200. Bit 0x01
-                // only marks the entry as a corner entry and has no box.
-                ChkCnrLT.Checked = (gi.Corner & 0x02) > 0;
-                ChkCnrL .Checked = (gi.Corner & 0x04) > 0;
-                ChkCnrLB.Checked = (gi.Corner & 0x08) > 0;
-                ChkCnrB .Checked = (gi.Corner & 0x10) > 0;
-                ChkCnrRB.Checked = (gi.Corner & 0x20) > 0;
-                ChkCnrR .Checked = (gi.Corner & 0x40) > 0;
-                ChkCnrRT.Checked = (gi.Corner & 0x80) > 0;
-                ChkCnrT .Checked = (gi.Corner & 0x100) > 0;
-                ChkCnrCLK.Checked = (gi.Corner & 0x200) > 0;
+                // Each corner and edge box maps to one bit of Corner, from CM_LT to CM_CLK. Bit
+                // CM_ON only marks the entry as a corner entry and has no box.
+                ChkCnrLT.Checked = (gi.Corner & GestureItem.CM_LT) > 0;
+                ChkCnrL .Checked = (gi.Corner & GestureItem.CM_L) > 0;
+                ChkCnrLB.Checked = (gi.Corner & GestureItem.CM_LB) > 0;
+                ChkCnrB .Checked = (gi.Corner & GestureItem.CM_B) > 0;
+                ChkCnrRB.Checked = (gi.Corner & GestureItem.CM_RB) > 0;
+                ChkCnrR .Checked = (gi.Corner & GestureItem.CM_R) > 0;
+                ChkCnrRT.Checked = (gi.Corner & GestureItem.CM_RT) > 0;
+                ChkCnrT .Checked = (gi.Corner & GestureItem.CM_T) > 0;
+                ChkCnrCLK.Checked = (gi.Corner & GestureItem.CM_CLK) > 0;
             }
             else
             {
@@ -182,19 +182,19 @@ namespace CLaunch2
 
             if (gi.Corner > 0)
             {
-                // Bit 0x01 is always set, so Corner stays above zero and the entry remains a
+                // CM_ON is always set, so Corner stays above zero and the entry remains a
                 // corner entry even when no box is checked. Example: only top-left checked gives
-                // 0x01 | 0x02 = 3.
-                gi.Corner = 1 |
-                            (ChkCnrLT.Checked ? 0x02 : 0) |
-                            (ChkCnrL .Checked ? 0x04 : 0) |
-                            (ChkCnrLB.Checked ? 0x08 : 0) |
-                            (ChkCnrB .Checked ? 0x10 : 0) |
-                            (ChkCnrRB.Checked ? 0x20 : 0) |
-                            (ChkCnrR .Checked ? 0x40 : 0) |
-                            (ChkCnrRT.Checked ? 0x80 : 0) |
-                            (ChkCnrT .Checked ? 0x100: 0) |
-                            (ChkCnrCLK.Checked? 0x200: 0);
+                // CM_ON | CM_LT = 3.
+                gi.Corner = GestureItem.CM_ON |
+                            (ChkCnrLT.Checked ? GestureItem.CM_LT : 0) |
+                            (ChkCnrL .Checked ? GestureItem.CM_L : 0) |
+                            (ChkCnrLB.Checked ? GestureItem.CM_LB : 0) |
+                            (ChkCnrB .Checked ? GestureItem.CM_B : 0) |
+                            (ChkCnrRB.Checked ? GestureItem.CM_RB : 0) |
+                            (ChkCnrR .Checked ? GestureItem.CM_R : 0) |
+                            (ChkCnrRT.Checked ? GestureItem.CM_RT : 0) |
+                            (ChkCnrT .Checked ? GestureItem.CM_T : 0) |
+                            (ChkCnrCLK.Checked? GestureItem.CM_CLK : 0);
             }
             else
             {

@@ -284,9 +284,9 @@ namespace CLaunch2
             CEnv = new CLaunchEnv( this );
             CEnv.ReadXml();
 
-            // Shadow modes other than 2 are applied before InitializeComponent and Init. Mode 2 is
-            // applied only after Init, at the end of the constructor.
-            if (CEnv.MenuShadow != 2)
+            // Shadow modes other than WndShadow are applied before InitializeComponent and Init.
+            // WndShadow is applied only after Init, at the end of the constructor.
+            if (CEnv.MenuShadow != (int)CLaunchEnv.MenuShadowEnvList.WndShadow)
                 SetShadow( CEnv.MenuShadow );
 
             CEnv.Init();
@@ -305,7 +305,7 @@ namespace CLaunch2
             // Init(true) moves the form to the saved position, so InnerDesktop afterwards pulls it
             // back onto a visible screen.
             Init( true );
-            if (CEnv.MenuShadow == 2)
+            if (CEnv.MenuShadow == (int)CLaunchEnv.MenuShadowEnvList.WndShadow)
                 SetShadow( CEnv.MenuShadow );
 
             Util.InnerDesktop( this );
@@ -368,8 +368,8 @@ namespace CLaunch2
             {
                 foreach (var al in CEnv.AlarmList)
                 {
-                    // Only checked alarms whose TimeId is 2 fire here at startup.
-                    if (al.Chk && al.TimeId == 2)
+                    // Only checked alarms whose TimeId is TM_START fire here at startup.
+                    if (al.Chk && al.TimeId == AlarmItem.Alarm.TM_START)
                         al.Action();
                 }
             }

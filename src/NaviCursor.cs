@@ -81,7 +81,7 @@ namespace CLaunch2
         {
             Util.SetWindowPos(Handle, Util.HWND_TOPMOST,
                 Cursor.Position.X - this.Width / 2,
-                Cursor.Position.Y - this.Height / 2, 0, 0, 17 /*SWP_NOSIZE|SWP_NOACTIVATE*/);
+                Cursor.Position.Y - this.Height / 2, 0, 0, Util.SWP_NOSIZE | Util.SWP_NOACTIVATE);
         }
 
         private int _MDUParam = 10;

@@ -160,7 +160,7 @@ namespace CLaunch2
             if (!Visible)
                 Visible = true;
             // Raised again on each key so it stays above the other topmost navigation windows.
-            Util.SetWindowPos(Handle, Util.HWND_TOPMOST, 0, 0, 0, 0, 19 /*SWP_NOSIZE|SWP_NOMOVE|SWP_NOACTIVATE*/);
+            Util.SetWindowPos(Handle, Util.HWND_TOPMOST, 0, 0, 0, 0, Util.SWP_NOSIZE | Util.SWP_NOMOVE | Util.SWP_NOACTIVATE);
             Invalidate(false);
         }
 

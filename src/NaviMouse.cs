@@ -147,9 +147,9 @@ namespace CLaunch2
             // the last tick, so an idle pointer causes no SetWindowPos calls.
             if (!IsModkey && CEnv.NaviMouseTracking && _SkipTmTrackingPoint != Cursor.Position)
             {
-                // Flags 17 keep the current size and do not take focus, so following the pointer
-                // never steals activation from the window being used.
-                Util.SetWindowPos(Handle, Util.HWND_TOPMOST, Cursor.Position.X + 15, Cursor.Position.Y + 15, 0, 0, 17 /*SWP_NOSIZE|SWP_NOACTIVATE*/);
+                // SWP_NOSIZE and SWP_NOACTIVATE keep the current size and do not take focus, so
+                // following the pointer never steals activation from the window being used.
+                Util.SetWindowPos(Handle, Util.HWND_TOPMOST, Cursor.Position.X + 15, Cursor.Position.Y + 15, 0, 0, Util.SWP_NOSIZE | Util.SWP_NOACTIVATE);
             }
             bool isInvalidate = false;
             // TickCount differences stay correct across its wrap-around because the subtraction
@@ -254,7 +254,7 @@ namespace CLaunch2
                         // area hands the drag to Windows, which moves the borderless window as if
                         // by its title bar.
                         Util.ReleaseCapture();
-                        Util.SendMessage(Handle, 161/*NCLBUTTONDOWN*/, (IntPtr)2 /*CAPTION*/, IntPtr.Zero);
+                        Util.SendMessage(Handle, Util.WM_NCLBUTTONDOWN, (IntPtr)Util.HTCAPTION, IntPtr.Zero);
                     }
                 }
             }

@@ -15,7 +15,7 @@ namespace CLaunch2.Item
         {
             get
             {
-                if (ActType == 9 && Util.ToInt(OptType) >= 6)
+                if (ActType == (int)ActTypeList.WndCtrl && Util.ToInt(OptType) >= 6)
                     return 0;
                 return 0x4000;  // MOD_NOREPEAT
             }

@@ -448,12 +448,12 @@ namespace CLaunch2.Item
 				menulist.Add(new AlarmItem(CForm, TP_CDTSTART, m.ToString() + " 分タイマー", m) { _Btn = _Btn });
 			}
 			menulist.Add(new AlarmItem(CForm, TP_CDTSET, "タイマー設定 (&T)...") { _Btn = _Btn });
-			menulist.Add(new FuncItem(CForm, 10, "───（区切り）───"));
+			menulist.Add(new FuncItem(CForm, TP_SEP, "───（区切り）───"));
 			if (CEnv.AlarmList != null && CEnv.AlarmList.Count > 0) {
 				foreach (Alarm al in CEnv.AlarmList) {
 					menulist.Add(new AlarmItem(CForm, TP_ALMCHK, al.DtmspStr + "  " + al.ActIdStr, al) { _Btn = _Btn });
 				}
-				menulist.Add(new FuncItem(CForm, 10, "───（区切り）───"));
+				menulist.Add(new FuncItem(CForm, TP_SEP, "───（区切り）───"));
 			}
 			menulist.Add(new AlarmItem(CForm, TP_ALMENV, "アラーム設定 (&A)...") { _Btn = _Btn });
 			return menulist;

@@ -17,9 +17,9 @@ namespace CLaunch2.Item
 		{
 			get
 			{
-				// Type 404 shows the bare name. Other types cache "command | name" once, so later
+				// _FOLDER shows the bare name. Other types cache "command | name" once, so later
 				// changes to Command or Name do not show up.
-				if (Type == 404)
+				if (Type == _FOLDER)
 				{
 					return Name;
 				}
@@ -32,11 +32,11 @@ namespace CLaunch2.Item
 		}
 
 		/// <summary>
-		/// Only type 402 built-in commands get an icon string. Every other item returns null.
+		/// Only _LAUNCHER built-in commands get an icon string. Every other item returns null.
 		/// </summary>
 		public override string GetIconStr()
 		{
-			if (Type == 402)
+			if (Type == _LAUNCHER)
 			{
 				switch (Command)
 				{
@@ -85,9 +85,9 @@ namespace CLaunch2.Item
 			{
 				Command = cmd.ToLower();
 			}
-			// For every type but 404, spaces are stripped so typed commands match the case labels.
-			// A null cmd is left as it is.
-			if (Type != 404 && Command != null)
+			// For every type but _FOLDER, spaces are stripped so typed commands match the case
+			// labels. A null cmd is left as it is.
+			if (Type != _FOLDER && Command != null)
 			{
 				Command = Command.Replace(" ", "");
 			}
@@ -97,9 +97,9 @@ namespace CLaunch2.Item
 			{
 				Path = cmd;
 			}
-			// FileInfo is taken only for type 405 when the file exists; failures are logged and Fi
+			// FileInfo is taken only for _FILE when the file exists; failures are logged and Fi
 			// stays unset.
-			if(Type == 405 && System.IO.File.Exists(path))
+			if(Type == _FILE && System.IO.File.Exists(path))
 			{
 				try
 				{
@@ -165,7 +165,7 @@ namespace CLaunch2.Item
 		/// <summary>拡張コマンドの実行</summary>
 		public bool CmdExec(string prm)
 		{
-			if (Type == 402)
+			if (Type == _LAUNCHER)
 			{
 				switch (Command)
 				{

@@ -71,8 +71,8 @@ namespace CLaunch2.Item {
         private static int _RecentWaitTime = 0;
         private static Rectangle _RecentTrimRect = Rectangle.Empty;
 
-        public static int _DrawMode = 1;
-        public static int _DrawTool = 0;
+        public static int _DrawMode = DRAW_MODE_PEN;
+        public static int _DrawTool = DRAW_TOOL_PEN;
         public static int _LineTool = 0;
         public static int _PenSize = 3;
         public static int _MarkerSize = 10;
@@ -622,7 +622,7 @@ namespace CLaunch2.Item {
                 else if (cuptype == (int)ITEM_TYPE.COLPIC_DRAWTOOL) {
                     // Going through the property rather than the field means leaving mode 0 also
                     // clears the current drawing selection.
-                    DrawMode = 1;
+                    DrawMode = DRAW_MODE_PEN;
                     this.OpenPToolMenu(Rectangle.Empty);
                     SetFormActive(_ColPicScr);
                 }
@@ -832,7 +832,7 @@ namespace CLaunch2.Item {
         //
 
         // 描画モード
-        public int DrawMode { get { return _DrawMode; } set { if (_DrawMode == 0 && value != 0) { _ColPicScr?.SelectDrawing(null); } _DrawMode = value; } }   // 描画モード
+        public int DrawMode { get { return _DrawMode; } set { if (_DrawMode == DRAW_MODE_NONE && value != DRAW_MODE_NONE) { _ColPicScr?.SelectDrawing(null); } _DrawMode = value; } }   // 描画モード
 
         // 描画ツール
         public int DrawTool { get { return _DrawTool; } set { _DrawTool = value; } }

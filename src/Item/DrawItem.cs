@@ -1014,16 +1014,17 @@ namespace CLaunch2.Item
             }
          }
 
-         // Every action except trimming resets the tool type to 276; trimming sets 272.
+         // Every action except trimming resets the tool type to the paint tool; trimming sets the
+         // crop tool.
          if (Type != 249)
          {
-            PCtrl.ChgToolType(276);
+            PCtrl.ChgToolType(ColPicItem.CAP_TYPE_PTOOL);
          }
          switch (Type)
          {
             case 249:      // トリミング
                PCtrl.DrawMode = 9;
-               PCtrl.ChgToolType(272);
+               PCtrl.ChgToolType(ColPicItem.CAP_TYPE_CROP);
                return true;
 
             case 231:      // 選択ツール

@@ -1209,10 +1209,10 @@ namespace CLaunch2.Item
                 else if (CEnv.TitleBarIcon == 2)
                 {
                     // For frequent items (TitleBarIcon 2) the full item list is sorted with
-                    // comparer mode 2, descending. With TitleBarIcon 0 the list stays null and no
-                    // shortcuts are added.
+                    // comparer mode SORT_OFTEN, descending. With TitleBarIcon 0 the list stays null
+                    // and no shortcuts are added.
                     list = CEnv.GetAllItemList();
-                    list.Sort(new BaseItem.ItemComparer(2, false));
+                    list.Sort(new BaseItem.ItemComparer(BaseItem.ItemComparer.SORT_OFTEN, false));
                 }
                 if (list != null)
                 {

@@ -23,8 +23,8 @@ namespace CLaunch2.Item
                     // Types 223 and 224 are the stacking toggles, so they read as enabled only
                     // while the memo's current WndMode matches them. Both dereference CMemo
                     // without a null check, so these types must always be built with a memo.
-                    case 223: return CMemo.MemoDt.WndMode == 1;
-                    case 224: return CMemo.MemoDt.WndMode == 2;
+                    case 223: return CMemo.MemoDt.WndMode == (int)CLaunchEnv.WndModeList.TopMost;
+                    case 224: return CMemo.MemoDt.WndMode == (int)CLaunchEnv.WndModeList.BottomMost;
                     default: return _IsEnable;
                 }
             }
@@ -88,11 +88,12 @@ namespace CLaunch2.Item
                 case 223:
                     if (CMemo == null) return false;
                     // Pressing the active mode again turns it off and goes back to 0. Pressing the
-                    // other mode switches straight across, so 1 and 2 can never both be set.
-                    if (CMemo.MemoDt.WndMode == 1)
+                    // other mode switches straight across, so TopMost and BottomMost can never both
+                    // be set.
+                    if (CMemo.MemoDt.WndMode == (int)CLaunchEnv.WndModeList.TopMost)
                         CMemo.MemoDt.WndMode = 0;
                     else
-                        CMemo.MemoDt.WndMode = 1;
+                        CMemo.MemoDt.WndMode = (int)CLaunchEnv.WndModeList.TopMost;
                     // Setting WndMode alone only changes the data. SetWndMode is needed to change
                     // the window's stacking.
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
@@ -100,10 +101,10 @@ namespace CLaunch2.Item
                     break;
                 case 224:
                     if (CMemo == null) return false;
-                    if (CMemo.MemoDt.WndMode == 2)
+                    if (CMemo.MemoDt.WndMode == (int)CLaunchEnv.WndModeList.BottomMost)
                         CMemo.MemoDt.WndMode = 0;
                     else
-                        CMemo.MemoDt.WndMode = 2;
+                        CMemo.MemoDt.WndMode = (int)CLaunchEnv.WndModeList.BottomMost;
                     CMemo.SetWndMode(CMemo.MemoDt.WndMode);
                     CMemo.MemoDt.SaveFlag = true;
                     break;

@@ -177,7 +177,7 @@ int32_t SetBkColor(HANDLE hdc, int32_t color)
 
 int32_t SetBkMode(HANDLE hdc, int32_t mode)
 {
-    if (!hdc || (mode != 1 && mode != 2)) return 0;
+    if (!hdc || (mode != 1 && mode != OPAQUE)) return 0;
     DcState *d = dc_get(hdc);
     int32_t old = d->mode;
     d->mode = mode;
