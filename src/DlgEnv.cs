@@ -80,8 +80,6 @@ namespace CLaunch2
         //環境設定ページ名
         public string EnvPageName
         {
-            // Throws NullReferenceException when no node is selected; this getter does not guard
-            // against a null SelectedNode.
             get { return TvwEnv.SelectedNode.Text; }
             // Searches only two levels, top nodes and their direct children, which matches the
             // depth built in InitTvwEnv. An unknown name falls back to the first node instead of

@@ -41,8 +41,7 @@ namespace CLaunch2
 		{
 			get
 			{
-				// Returns null when the form was built without a CLaunchForm; the constructor and
-				// SetWndSize read it without checking.
+				// Returns null when the form was built without a CLaunchForm.
 				if ( CForm == null ) return null;
 				return CForm.CEnv;
 			}

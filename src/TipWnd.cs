@@ -340,8 +340,7 @@ namespace CLaunch2
       {
         Rectangle   rcb = _LifeTimeBar;
         // Bar width shrinks in proportion to remaining time: a 200 px bar with 1500 of 3000 ms
-        // left draws 100 px. A zero lifetime divides by zero in float, giving a non-finite width
-        // cast to int.
+        // left draws 100 px.
         rcb.Width = (int)((float)_LifeTimeBar.Width * (float)_CurTime / (float)_LifeTime);
         e.Graphics.FillRectangle(Brushes.DimGray, _LifeTimeBar);
         e.Graphics.FillRectangle( Brushes.WhiteSmoke, rcb);

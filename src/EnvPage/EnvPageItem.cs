@@ -1080,8 +1080,8 @@ namespace CLaunch2.EnvPage
 				}
 				foreach( string f in fs )
 				{
-					// Every dropped file is inserted at the same index, so each one pushes the
-					// earlier ones down and they end up in reverse order at that spot.
+					// With a row under the cursor every dropped file is inserted at that row's index,
+					// so each one pushes the earlier ones down and they end up in reverse order there.
 					iidx	= InsLvwItm( allidx, new BaseItem(_CForm, f) );
 				}
 			}

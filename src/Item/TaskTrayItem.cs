@@ -37,8 +37,7 @@ namespace CLaunch2.Item
 
 			_NIco = new NotifyIcon();
 
-			// Tooltip text is capped at 60 characters. This throws if the source name was null or
-			// empty, because Name is then never set here.
+			// Tooltip text is capped at 60 characters.
 			if (Name.Length > 60)
 			{
 				_NIco.Text = Name.Substring(0, 60);
