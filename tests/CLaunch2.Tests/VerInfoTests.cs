@@ -39,6 +39,7 @@ namespace CLaunch2.Tests
 		{
 			Ui.CleanEnv();
 			var f = Ui.StartForm();
+			var started = DateTime.Now;
 			var log = Path.Combine(Ui.EnvDir, "log", "claunch2.log");
 			try {
 				Util.WriteLog(Util.LogStat.Notice, "VerInfoTests.Notice", "one\ttwo\r\nthree");
@@ -59,9 +60,10 @@ namespace CLaunch2.Tests
 				Assert.Equal(new[] { "0", Util.CL2_VER, "VerInfoTests.Notice", "", "one two three" }, n.Where((c, i) => i != 1));
 				Assert.Matches(@"^\d{4}/\d\d/\d\d \d\d:\d\d:\d\d$", n[1]);
 
-				// The dialog's own update check starts 1 s after it opens and logs that its server
-				// can't be reached; it is let end before the log is cleared.
-				for (int i = 0; i < 100 && !File.ReadAllText(log).Contains("Util.ChkNewVer"); i++) Ui.Pump(100);
+				// The start's update check (3 s after the start) and the dialog's own (1 s after it
+				// opens) each log that the server can't be reached; both are let end before the log
+				// is cleared.
+				for (int i = 0; i < 100 && (DateTime.Now < started.AddSeconds(4) || System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(log), "Util.ChkNewVer").Count < 2); i++) Ui.Pump(100);
 				Ui.Run(() => dlg.BeginInvoke((Action)(() => BarTests.Get<Button>(dlg, "BtnClsLog").PerformClick())));
 				Ui.Pump(300);
 				Ui.Run(() => BarTests.Get<Button>(Application.OpenForms.OfType<MsgBox>().First(), "BtnYes").PerformClick());
