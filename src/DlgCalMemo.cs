@@ -138,9 +138,7 @@ namespace CLaunch2 {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void BtnClose_Click( object sender, EventArgs e ) {
-            // GetMemo runs before Close so the open day's edit is registered before FormClosing
-            // writes the changed months.
-            GetMemo( _CurDate );
+            // FormClosing registers the open day's edit and writes the changed months.
             this.Close();
         }
 
