@@ -1155,11 +1155,11 @@ namespace CLaunch2
                     _MouseDownItem = null;
                     _MouseDownItemMoveFlg = 0;
 
-                    // If the window moved less than 10 px horizontally, the move is undone and the
-                    // menu is not pinned.
+                    // If the window moved less than 10 px both horizontally and vertically, the move
+                    // is undone and the menu is not pinned.
                     if (Math.Abs(_MouseDownLocation.X - Location.X) < 10)
                     {
-                        if (Math.Abs(_MouseDownLocation.X - Location.X) < 10)
+                        if (Math.Abs(_MouseDownLocation.Y - Location.Y) < 10)
                         {
                             Location = _MouseDownLocation;
                             return;

@@ -648,6 +648,9 @@ namespace CLaunch2.Item
 					}
 					Send(ns, "STAT\r\n", ma);
 					str = Receive(ns, false, ma);
+					if (str.StartsWith("-ERR")) {
+						throw new Exception(str.TrimEnd('\r', '\n'));
+					}
 					mailcnt = Util.ToInt(str.Split(' ')[1]);
 
 					MailDat md = null;
@@ -726,6 +729,9 @@ namespace CLaunch2.Item
 			int pgcnt = 0;
 			do {
 				rsz = st.Read(buffer, 0, buffer.Length);
+				if (rsz == 0) {
+					throw new Exception("Read Error.");
+				}
 				mst.Write(buffer, 0, rsz);
 				res = Encoding.UTF8.GetString(mst.ToArray()); 
 				dlsz += rsz;
@@ -789,6 +795,9 @@ namespace CLaunch2.Item
 					}
 					SendSSL(ssl, "STAT\r\n", ma);
 					str = ReceiveSSL(ssl, false, ma);
+					if (str.StartsWith("-ERR")) {
+						throw new Exception(str.TrimEnd('\r', '\n'));
+					}
 					mailcnt = Util.ToInt(str.Split(' ')[1]);
 
 					MailDat md = null;
@@ -869,6 +878,9 @@ namespace CLaunch2.Item
 			int pgcnt = 0;
 			do {
 				rsz = st.Read(buffer, 0, buffer.Length);
+				if (rsz == 0) {
+					throw new Exception("Read Error.");
+				}
 				mst.Write(buffer, 0, rsz);
 				res = Encoding.UTF8.GetString(mst.ToArray());
 				dlsz += rsz;
@@ -929,6 +941,7 @@ namespace CLaunch2.Item
 					str = SendAndReceiveIMAP(ssl, ma, IMAP_TAGN + "STATUS INBOX (MESSAGES)\r\n", IMAP_CSET);
 					if (!str.StartsWith("*")) {
 						Util.WriteLog(Util.LogStat.Error, GetType().Name + "." + MethodBase.GetCurrentMethod().Name, str);
+						throw new Exception(str.TrimEnd('\r', '\n'));
 					}
 					//* STATUS INBOX (MESSAGES 2)
 					mailcnt = Util.ToInt(str.Replace(")", " ").Split(' ')[4]);
@@ -943,7 +956,7 @@ namespace CLaunch2.Item
 
 					if (chkmode == ChkMode.RcvList) {
 						str = SendAndReceiveIMAP(ssl, ma, IMAP_TAGN + "FETCH 1:* (RFC822.SIZE RFC822.HEADER)\r\n", IMAP_CSET);
-						string[] arrHead = str.Split('*');
+						string[] arrHead = Regex.Split(str, @"(?m)^\*(?= \d+ FETCH )");
 						for (int idx = arrHead.Length - 1; idx > 0; idx--) {
 							string msb = arrHead[idx].Replace(")", " ").Split(' ')[4];  //* 3 FETCH (RFC822.SIZE 512 RFC822.HEADER {22}
 							md = AnalyzeTop(ma, arrHead[idx], msb);
@@ -1348,7 +1361,8 @@ namespace CLaunch2.Item
 			}else if (chs.IndexOf("iso-2022-jp") != -1) {
 				return "iso-2022-jp";
 			} else {
-				return "ascii";
+				Match mtch = Regex.Match(chs, @"charset\s*=\s*""?(?<CharSet>[^"";\s]+)");
+				return mtch.Success ? mtch.Groups["CharSet"].Value : "ascii";
 			}
 		}
 
@@ -1613,7 +1627,7 @@ namespace CLaunch2.Item
 		private string GetAPopTimeStamp(string rcvStr)
 		{
 			rcvStr = rcvStr.Trim();
-			Regex rgx = new Regex(@"(?<TimeStamp>\<.*\>?)");
+			Regex rgx = new Regex(@"(?<TimeStamp>\<.*?\>)");
 			Match mtch = rgx.Match(rcvStr);
 			string tmstmp = "";
 			if (mtch.Success) {

@@ -412,6 +412,31 @@ namespace CLaunch2.Tests
 			finally { Ui.Exit(g); }
 		}
 
+		// A title dragged straight down pins the menu. The window's move, which Windows makes while
+		// the caption press that the drag sends is held, is made by the test between press and move.
+		[Fact]
+		public void TitleDraggedDownPinsMenu()
+		{
+			var f = Start(Itm(1, "one", "/bin/true"));
+			try
+			{
+				var m = OpenMain(f);
+				var moved = Ui.Run(() => {
+					var r = Rect(m, Find(m, i => i.IsDragOkTtl));
+					var p = new Point(r.X + 5, r.Y + r.Height / 2);
+					Cursor.Position = m.PointToScreen(p);
+					Mouse(m, "MouseDown", MouseButtons.Left, p);
+					m.Location = new Point(m.Left, m.Top + 40);
+					Cursor.Position = new Point(Cursor.Position.X, Cursor.Position.Y + 40);
+					var l = m.Location;
+					Mouse(m, "MouseMove", MouseButtons.Left, p);
+					return l;
+				});
+				Assert.True(Ui.Run(() => m.IsHold && m.Location == moved));
+			}
+			finally { Ui.Exit(f); }
+		}
+
 		// The main menu title shows recent items (from histlist.xml) or, after 69, frequent ones;
 		// a shortcut runs its item, and 66 clears the history.
 		[Fact]

@@ -4,9 +4,14 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using CLaunch2.EnvPage;
@@ -21,7 +26,8 @@ namespace CLaunch2.Tests
 	// maildir the tests fill. The program checks the server certificate with Mono's default
 	// validation, so the self-signed certificate goes into the user's Mono trust store
 	// (new-certs/Trust/<subject hash>.0) for the time of the tests; its subject is new each time,
-	// so that test runs side by side do not share the file.
+	// so that test runs side by side do not share the file. Fake() serves scripted POP3 replies for
+	// what dovecot does not do.
 	public sealed class MailServer : IDisposable
 	{
 		public const string User = "user1", Pass = "pass1";
@@ -35,6 +41,8 @@ namespace CLaunch2.Tests
 			Directory.CreateDirectory(_Dir + "/base");
 			Sh("openssl", "req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=127.0.0.1/O=claunch2-test-" + Guid.NewGuid().ToString("N") + " -addext subjectAltName=IP:127.0.0.1"
 				+ " -keyout " + _Dir + "/key.pem -out " + _Dir + "/cert.pem");
+			// Mono reads only the older PKCS#12 ciphers.
+			Sh("openssl", "pkcs12 -export -passout pass: -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1 -inkey " + _Dir + "/key.pem -in " + _Dir + "/cert.pem -out " + _Dir + "/cert.pfx");
 			string trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust");
 			Directory.CreateDirectory(trust);
 			_Trust = Path.Combine(trust, Sh("openssl", "x509 -noout -subject_hash -in " + _Dir + "/cert.pem").Trim() + ".0");
@@ -65,7 +73,8 @@ namespace CLaunch2.Tests
 			}
 		}
 
-		// Writes a new mailbox of n messages ("Test mail i", body "Body of mail i").
+		// Writes a new mailbox of n messages ("Test mail i", body "Body of mail i"; mail 2's body, with
+		// Japanese text, in Shift_JIS and base64), each with asterisks in a header.
 		public void Fill(int n)
 		{
 			string box = _Dir + "/mail/" + User;
@@ -74,7 +83,10 @@ namespace CLaunch2.Tests
 			for (int i = 1; i <= n; i++)
 				File.WriteAllText(box + "/new/" + (1700000000 + i) + ".M" + i + "P1.test",
 					"From: Sender " + i + " <s" + i + "@example.com>\r\nTo: " + User + "@example.com\r\nSubject: Test mail " + i
-					+ "\r\nDate: Mon, 01 Jan 2024 10:0" + i + ":00 +0900\r\nContent-Type: text/plain; charset=utf-8\r\n\r\nBody of mail " + i + "\r\n");
+					+ "\r\nComments: rated *****\r\nDate: Mon, 01 Jan 2024 10:0" + i + ":00 +0900\r\n" + (i != 2
+					? "Content-Type: text/plain; charset=utf-8\r\n\r\nBody of mail " + i + "\r\n"
+					: "Content-Type: text/plain; charset=Shift_JIS\r\nContent-Transfer-Encoding: base64\r\n\r\n"
+						+ Convert.ToBase64String(Encoding.GetEncoding("shift_jis").GetBytes("Body of mail 2 日本語の本文")) + "\r\n"));
 			Sh("chown", "-R nobody:nogroup " + _Dir + "/mail");
 		}
 
@@ -85,6 +97,33 @@ namespace CLaunch2.Tests
 		{
 			return new MailChkItem.MailAcc { Prt = prt, Srv = "127.0.0.1", Acc = User, Pwd = pwd, Apop = apop, Ssl = ssl,
 				Port = prt == 1 ? Imaps : ssl ? Pop3s : Pop3 };
+		}
+
+		// A POP3 server of one connection on a free port, over TLS with this server's certificate when
+		// ssl is set: it sends the greeting, answers each command line with reply's text, and closes
+		// when reply is null or gives null.
+		public int Fake(bool ssl, string greeting, Func<string, string> reply)
+		{
+			var l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			Task.Run(() => {
+				using (var tc = l.AcceptTcpClient()) {
+					l.Stop();
+					Stream st = tc.GetStream();
+					if (ssl) {
+						var ss = new SslStream(st);
+						ss.AuthenticateAsServer(new X509Certificate2(_Dir + "/cert.pfx", ""));
+						st = ss;
+					}
+					var w = new StreamWriter(st) { AutoFlush = true };
+					var r = new StreamReader(st);
+					w.Write(greeting);
+					string line, ans;
+					while (reply != null && (line = r.ReadLine()) != null && (ans = reply(line)) != null) w.Write(ans);
+					st.Dispose();
+				}
+			});
+			return ((IPEndPoint)l.LocalEndpoint).Port;
 		}
 
 		public void Dispose()
@@ -231,7 +270,7 @@ namespace CLaunch2.Tests
 					lvw.Items[1].Selected = true;
 					typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
 				});
-				WaitFor(() => mci.IsChkMode == MailChkItem.ChkMode.None && Get<TextBox>(dlg, "TbxMailText").Text.Contains("Body of mail 2"), "body");
+				WaitFor(() => mci.IsChkMode == MailChkItem.ChkMode.None && Get<TextBox>(dlg, "TbxMailText").Text.Contains("Body of mail 2 日本語の本文"), "body");
 
 				Ui.Run(() => {
 					lvw.Items[1].Checked = true;
@@ -315,9 +354,9 @@ namespace CLaunch2.Tests
 			} finally { Ui.Exit(g); }
 		}
 
-		// A wrong password: the server's refusal goes to the program's error log and the bar
-		// shows no mail. Each row has a server of its own, because dovecot delays every later
-		// login from an address that failed one.
+		// A wrong password: the server's refusal goes to the program's error log, the bar shows
+		// no mail and the account its error state. Each row has a server of its own, because
+		// dovecot delays every later login from an address that failed one.
 		[Theory]
 		[InlineData(0, false)]	// POP3
 		[InlineData(0, true)]	// POP3 over TLS
@@ -330,8 +369,43 @@ namespace CLaunch2.Tests
 					Assert.Contains("メールは届いていません", WaitFirstCheck(MailBtn(f)));
 					var log = File.ReadAllLines(Path.Combine(Ui.EnvDir, "log", "claunch2.log"));
 					Assert.Contains(log, l => l.Contains("\tError\t") && l.Contains("MailChkItem.") && l.Contains("[AUTH"));
+					Assert.Equal(-1, Ui.Run(() => f.CEnv.MailAccList.Single().RcvCnt));
 				} finally { Ui.Exit(f); }
 			}
+		}
+
+		// A server that closes the connection before a whole reply line: the check ends and the
+		// account shows its error state.
+		[Theory]
+		[InlineData(false)]	// POP3
+		[InlineData(true)]	// POP3 over TLS
+		public void ConnectionClosedMidReplyEndsCheck(bool ssl)
+		{
+			var ma = _Srv.Acc(0, false, ssl);
+			ma.Port = _Srv.Fake(ssl, "+OK POP3 rea", null);
+			var f = StartWith(e => e.MailAccList.Add(ma));
+			try {
+				Assert.Contains("メールは届いていません", WaitFirstCheck(MailBtn(f)));
+				Assert.Equal(-1, Ui.Run(() => f.CEnv.MailAccList.Single().RcvCnt));
+			} finally { Ui.Exit(f); }
+		}
+
+		// APOP with a greeting that has text after its timestamp: the digest is made of the
+		// timestamp alone, so the login succeeds.
+		[Fact]
+		public void ApopTimestampBeforeGreetingText()
+		{
+			const string ts = "<1896.697170952@127.0.0.1>";
+			string digest = string.Concat(MD5.Create().ComputeHash(Encoding.ASCII.GetBytes(ts + MailServer.Pass)).Select(b => b.ToString("x2")));
+			bool login = false;
+			var ma = _Srv.Acc(0, true, false);
+			ma.Port = _Srv.Fake(false, "+OK " + ts + " POP3 server ready\r\n", cmd =>
+				cmd.StartsWith("APOP ") ? ((login = cmd == "APOP " + MailServer.User + " " + digest) ? "+OK\r\n" : "-ERR\r\n")
+				: cmd == "STAT" ? (login ? "+OK 2 320\r\n" : "-ERR\r\n") : cmd == "QUIT" ? "+OK\r\n" : null);
+			var f = StartWith(e => e.MailAccList.Add(ma));
+			try {
+				Assert.Contains("2 件のメールが届いています", WaitFirstCheck(MailBtn(f)));
+			} finally { Ui.Exit(f); }
 		}
 	}
 }
